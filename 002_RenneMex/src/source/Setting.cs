@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows;
 using System.Xml;
-using FEWindowSelectionFrame;
+using EvbeRix.FEWindowSelectionFrame;
 using RenneMex_TaskScheduler;
 
 namespace RenneMex.Source

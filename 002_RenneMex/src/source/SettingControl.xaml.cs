@@ -171,6 +171,7 @@ namespace RenneMex.Source
                             process.StartInfo.FileName = Processing.GetApplicationPath() + "\\" + Common.TaskSchedulerProcessExecutable;
                             process.StartInfo.Arguments = Common.CreateTask;
                             process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+                            process.StartInfo.UseShellExecute = true;
                             process.Start();
                             process.WaitForExit();
 
@@ -195,6 +196,7 @@ namespace RenneMex.Source
                             process.StartInfo.FileName = Processing.GetApplicationPath() + "\\" + Common.TaskSchedulerProcessExecutable;
                             process.StartInfo.Arguments = Common.DeleteTask;
                             process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+                            process.StartInfo.UseShellExecute = true;
                             process.Start();
                             process.WaitForExit();
 

@@ -19,7 +19,7 @@ namespace RenneMex.Source
         private readonly ApplicationData ApplicationData;
         public bool AddedOrModified = false;
         private readonly ProcessingInformationSpecifiedWindow ProcessingInformationSpecifiedWindow;
-        private readonly HotKeyInformation HotKeyInformation = new();
+        private readonly EvbeRix.FEHotKeyWPF.HotKeyInformation HotKeyInformation = new();
         private readonly int IndexOfTheItemToModify = -1;
         private DispatcherTimer? WindowInformationAcquisitionTimer;
         private WindowSelectionFrame? WindowSelectionFrame;
@@ -856,7 +856,7 @@ namespace RenneMex.Source
             {
                 if (ProcessingInformationSpecifiedWindow.ProcessingItem.Count != 0)
                 {
-                    if (GetSelectedDisplayToUseAsStandard() == DisplayToUseAsStandard.OnlySpecifiedDisplay && ApplicationData.Setting.CoordinateSpecificationMethod == CoordinateSpecificationMethod.Local)
+                    if (GetSelectedDisplayToUseAsStandard() == DisplayToUseAsStandard.OnlySpecifiedDisplay && ApplicationData.Setting.CoordinateSpecificationMethod == CoordinateSpecificationMethod.Display)
                     {
                         for (int i = 0; i < ProcessingInformationSpecifiedWindow.ProcessingItem.Count - 1; i++)
                         {
@@ -933,7 +933,7 @@ namespace RenneMex.Source
         {
             try
             {
-                HotKeyInformation hk = HotKeyWPF.GetHotKey(e, true);
+                EvbeRix.FEHotKeyWPF.HotKeyInformation hk = HotKeyWPF.GetHotKey(e, true);
                 if (HotKeyWPF.GetHotKeyString(hk) != "Tab")
                 {
                     HotKeyInformation.Copy(hk);
@@ -1156,7 +1156,7 @@ namespace RenneMex.Source
                 ProcessingInformationSpecifiedWindow.ProcessingItem[ListBoxItem.SelectedIndex].ActiveState = !ProcessingInformationSpecifiedWindow.ProcessingItem[ListBoxItem.SelectedIndex].ActiveState;
                 if (ProcessingInformationSpecifiedWindow.ProcessingItem[ListBoxItem.SelectedIndex].ActiveState)
                 {
-                    if (GetSelectedDisplayToUseAsStandard() == DisplayToUseAsStandard.OnlySpecifiedDisplay && ApplicationData.Setting.CoordinateSpecificationMethod == CoordinateSpecificationMethod.Local)
+                    if (GetSelectedDisplayToUseAsStandard() == DisplayToUseAsStandard.OnlySpecifiedDisplay && ApplicationData.Setting.CoordinateSpecificationMethod == CoordinateSpecificationMethod.Display)
                     {
                         for (int i = 0; i < ProcessingInformationSpecifiedWindow.ProcessingItem.Count; i++)
                         {
@@ -1248,7 +1248,8 @@ namespace RenneMex.Source
                 if (ListBoxItem.SelectedItems.Count == 1)
                 {
                     ProcessingItem item = new(ProcessingInformationSpecifiedWindow.ProcessingItem[ListBoxItem.SelectedIndex], false);
-                    for (int j = 0, count = 1; j < ProcessingInformationSpecifiedWindow.ProcessingItem.Count; j++)
+                    int count = 1;
+                    for (int j = 0; j < ProcessingInformationSpecifiedWindow.ProcessingItem.Count; j++)
                     {
                         if (ProcessingInformationSpecifiedWindow.ProcessingItem[j].ItemName == item.ItemName + " - " + ApplicationData.Language.LanguageWindow.Copy + " " + count.ToString())
                         {
@@ -1550,7 +1551,7 @@ namespace RenneMex.Source
                 ProcessingItem? add_item = GetControlValueItem();
                 if (add_item is not null)
                 {
-                    if (GetSelectedDisplayToUseAsStandard() == DisplayToUseAsStandard.OnlySpecifiedDisplay && ApplicationData.Setting.CoordinateSpecificationMethod == CoordinateSpecificationMethod.Local)
+                    if (GetSelectedDisplayToUseAsStandard() == DisplayToUseAsStandard.OnlySpecifiedDisplay && ApplicationData.Setting.CoordinateSpecificationMethod == CoordinateSpecificationMethod.Display)
                     {
                         foreach (ProcessingItem item in ProcessingInformationSpecifiedWindow.ProcessingItem)
                         {
@@ -1599,7 +1600,7 @@ namespace RenneMex.Source
                 {
                     int index = ListBoxItem.SelectedIndex;
                     ProcessingItem? modify_item = GetControlValueItem();
-                    if (GetSelectedDisplayToUseAsStandard() == DisplayToUseAsStandard.OnlySpecifiedDisplay && ApplicationData.Setting.CoordinateSpecificationMethod == CoordinateSpecificationMethod.Local)
+                    if (GetSelectedDisplayToUseAsStandard() == DisplayToUseAsStandard.OnlySpecifiedDisplay && ApplicationData.Setting.CoordinateSpecificationMethod == CoordinateSpecificationMethod.Display)
                     {
                         for (int i = 0; i < ProcessingInformationSpecifiedWindow.ProcessingItem.Count; i++)
                         {
@@ -1924,7 +1925,7 @@ namespace RenneMex.Source
             {
                 ButtonModifyItem.IsEnabled = false;
                 ButtonCopyItem.IsEnabled = false;
-                HotKeyInformation.Copy(new HotKeyInformation());
+                HotKeyInformation.Copy(new EvbeRix.FEHotKeyWPF.HotKeyInformation());
             }
 
             // Item name
@@ -2182,15 +2183,15 @@ namespace RenneMex.Source
                     string matching_condition;
                     switch (window_placement.showCmd)
                     {
-                        case (int)PlacementShowCommands.SW_SHOWMINIMIZED: matching_condition = ApplicationData.Language.LanguageWindow.Minimize; break;
-                        case (int)PlacementShowCommands.SW_SHOWMAXIMIZED: matching_condition = ApplicationData.Language.LanguageWindow.Maximize; break;
+                        case (int)SW.SW_SHOWMINIMIZED: matching_condition = ApplicationData.Language.LanguageWindow.Minimize; break;
+                        case (int)SW.SW_SHOWMAXIMIZED: matching_condition = ApplicationData.Language.LanguageWindow.Maximize; break;
                         default: matching_condition = ApplicationData.Language.LanguageWindow.NormalWindow; break;
                     }
                     Processing.SelectComboBoxItem(ComboBoxWindowState, matching_condition);
                 }
                 SettingTheEnabledStateOfThePositionAndSizeControl();
                 System.Drawing.Point point = new(0, 0);
-                if (ApplicationData.Setting.CoordinateSpecificationMethod == CoordinateSpecificationMethod.Local)
+                if (ApplicationData.Setting.CoordinateSpecificationMethod == CoordinateSpecificationMethod.Display)
                 {
                     Screen screen = Screen.FromHandle(hwnd);
                     point.X = screen.WorkingArea.X;

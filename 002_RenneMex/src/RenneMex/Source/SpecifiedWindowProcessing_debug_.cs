@@ -261,7 +261,7 @@ namespace RenneMex.Source
                 var window_handle_list = new WindowHandleList();
 
                 bool processing_type = true;
-                if (this.ApplicationData.Setting.ProcessingWindowRange == ProcessingWindowRange.OnlyForegroundWindow)
+                if (this.ApplicationData.Setting.ProcessingWindowRange == ProcessingWindowRange.ActiveWindowOnly)
                 {
                     // 最前面のウィンドウを追加
                     window_handle_list.Hwnd.Add(NativeMethods.GetForegroundWindow());
@@ -316,7 +316,7 @@ namespace RenneMex.Source
 
                             wait = this.ApplicationData.Setting.WaitTimeToProcessNextWindow;
 
-                            if (pisw.ProcessOnlyOnce == ProcessOnlyOnce.DisableProcessingAfterTheyHaveBeenProcessedOnce)
+                            if (pisw.ProcessOnlyOnce == ProcessOnlyOnce.ProcessOnlyOnce)
                             {
                                 pisw.EndedProcessOnlyOnce = true;
                             }
@@ -345,7 +345,7 @@ namespace RenneMex.Source
 
                                 wait = this.ApplicationData.Setting.WaitTimeToProcessNextWindow;
 
-                                if (pisw.ProcessOnlyOnce == ProcessOnlyOnce.DisableProcessingAfterTheyHaveBeenProcessedOnce)
+                                if (pisw.ProcessOnlyOnce == ProcessOnlyOnce.ProcessOnlyOnce)
                                 {
                                     pisw.EndedProcessOnlyOnce = true;
                                 }
@@ -768,7 +768,7 @@ namespace RenneMex.Source
             bool ret = true;
 
             // 画面全体を対象としてる場合
-            if (this.ApplicationData.Setting.CoordinateSpecificationMethod == CoordinateSpecificationMethod.ScreenAsTarget &&
+            if (this.ApplicationData.Setting.CoordinateSpecificationMethod == CoordinateSpecificationMethod.Display &&
                 // 処理するウィンドウのみを表示標準にした場合
                 pisw.DisplayToUseAsStandard == DisplayToUseAsStandard.OnlySpecifiedDisplay &&
                 // 処理条件で指定してるディスプレイ名と、ウィンドウに指定してるディスプレイ名が対応してない場合
@@ -821,7 +821,7 @@ namespace RenneMex.Source
                 {
                     case TargetWindowState.DoNotChange:
                         // 画面全体を対象としてる場合
-                        if (this.ApplicationData.Setting.CoordinateSpecificationMethod == CoordinateSpecificationMethod.ScreenAsTarget &&
+                        if (this.ApplicationData.Setting.CoordinateSpecificationMethod == CoordinateSpecificationMethod.Display &&
                             // 処理するウィンドウも表示標準にした場合
                             pisw.DisplayToUseAsStandard == DisplayToUseAsStandard.MoveToSpecifiedDisplay &&
                             // 処理条件で指定してるディスプレイ名と、ウィンドウに指定してるディスプレイ名が対応してない場合
@@ -844,7 +844,7 @@ namespace RenneMex.Source
                     case TargetWindowState.Maximize:
                     case TargetWindowState.Minimize:
                         // 画面全体を対象としてる場合
-                        if (this.ApplicationData.Setting.CoordinateSpecificationMethod == CoordinateSpecificationMethod.ScreenAsTarget &&
+                        if (this.ApplicationData.Setting.CoordinateSpecificationMethod == CoordinateSpecificationMethod.Display &&
                             // 処理条件に指定してるディスプレイ名とウィンドウのディスプレイ名が異なる場合
                             pisw.DisplayToUseAsStandard == DisplayToUseAsStandard.MoveToSpecifiedDisplay &&
                             processing_item.LocationAndSize.Display != screen.DeviceName)

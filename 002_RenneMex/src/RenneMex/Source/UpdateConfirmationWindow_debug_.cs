@@ -70,7 +70,7 @@ namespace RenneMex.Source
             try
             {
                 // コードを実行すると、ブラウザが起動
-                Process.Start(Common.WebsiteURL);
+                Process.Start(new ProcessStartInfo(Common.WebsiteURL) { UseShellExecute = true });
             }
             catch
             {

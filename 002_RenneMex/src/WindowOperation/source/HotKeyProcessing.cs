@@ -185,10 +185,10 @@ namespace RenneMex.Source
 
             NativeMethods.GetWindowPlacement(hwnd, out WINDOWPLACEMENT window_placement);
 
-            if (window_placement.showCmd != (int)WindowPLACEMENTShow.Normal)
+            if (window_placement.showCmd != (int)SW.SW_SHOWNORMAL)
             {
                 //通常の状態に戻す
-                NativeMethods.ShowWindow(hwnd, (int)WindowPLACEMENTShow.Normal);
+                NativeMethods.ShowWindow(hwnd, (int)SW.SW_SHOWNORMAL);
             }
 
             switch (hot_key_task)

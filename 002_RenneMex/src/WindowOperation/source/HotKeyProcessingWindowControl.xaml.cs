@@ -328,7 +328,7 @@ namespace RenneMex.Source
 
             try
             {
-                if (e.ProcessingEventValue == ProcessingEventValue.SettingLanguageChanged)
+                if (e.ProcessingEventValue == ProcessingEventValue.Language)
                 {
                     //言語情報変更がされたとき処理
                     SettingLanguage();
