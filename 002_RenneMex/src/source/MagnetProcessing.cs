@@ -44,6 +44,11 @@ namespace RenneMex.Source
         private Size CursorOffset;
 
         /// <summary>
+        /// 移動開始時のウィンドウのサイズ (変わった時はサイズ変更のため貼り付けない)
+        /// </summary>
+        private Size StartSize;
+
+        /// <summary>
         /// 貼り付け先になる別のウィンドウ
         /// </summary>
         private readonly List<Rectangle> OtherWindowRectangles = new();
@@ -136,6 +141,7 @@ namespace RenneMex.Source
                 NativeMethods.GetWindowRect(MovingHwnd, out RECT rect);
                 NativeMethods.GetCursorPos(out POINT cursor);
                 CursorOffset = new Size(cursor.x - rect.Left, cursor.y - rect.Top);
+                StartSize = new Size(rect.Right - rect.Left, rect.Bottom - rect.Top);
                 Pasted = false;
                 WaitLeavingPasteRange = false;
 
@@ -181,7 +187,14 @@ namespace RenneMex.Source
             {
                 NativeMethods.GetWindowRect(MovingHwnd, out RECT rect);
                 NativeMethods.GetCursorPos(out POINT cursor);
-                Rectangle free = new Rectangle(cursor.x - CursorOffset.Width, cursor.y - CursorOffset.Height, rect.Right - rect.Left, rect.Bottom - rect.Top);
+                Rectangle free = new Rectangle(new Point(cursor.x - CursorOffset.Width, cursor.y - CursorOffset.Height), StartSize);
+
+                // サイズ変更の時は、この操作の間は何もしない
+                if (free.Size != new Size(rect.Right - rect.Left, rect.Bottom - rect.Top))
+                {
+                    TimerMoving.Stop();
+                    return;
+                }
 
                 if (Pasted)
                 {
@@ -275,10 +288,10 @@ namespace RenneMex.Source
                     area = Rectangle.FromLTRB(area.Left + setting.ShiftAwayFromScreenEdgeLeft, area.Top + setting.ShiftAwayFromScreenEdgeTop, area.Right - setting.ShiftAwayFromScreenEdgeRight, area.Bottom - setting.ShiftAwayFromScreenEdgeBottom);
                 }
 
-                x = Nearest(x, free.Left, area.Left, free.Left, distance);
-                x = Nearest(x, free.Right, area.Right, free.Left, distance);
-                y = Nearest(y, free.Top, area.Top, free.Top, distance);
-                y = Nearest(y, free.Bottom, area.Bottom, free.Top, distance);
+                x = PasteEdge(x, free.Left, area.Left, free.Left, distance);
+                x = PasteEdge(x, free.Right, area.Right, free.Left, distance);
+                y = PasteEdge(y, free.Top, area.Top, free.Top, distance);
+                y = PasteEdge(y, free.Bottom, area.Bottom, free.Top, distance);
             }
 
             if (setting.PasteIntoAnotherWindow)
@@ -288,13 +301,13 @@ namespace RenneMex.Source
                     // 縦に重なる時は左右の辺、横に重なる時は上下の辺に貼り付ける
                     if (free.Top < other.Bottom && other.Top < free.Bottom)
                     {
-                        x = Nearest(x, free.Left, other.Right, free.Left, distance);
-                        x = Nearest(x, free.Right, other.Left, free.Left, distance);
+                        x = PasteEdge(x, free.Left, other.Right, free.Left, distance);
+                        x = PasteEdge(x, free.Right, other.Left, free.Left, distance);
                     }
                     if (free.Left < other.Right && other.Left < free.Right)
                     {
-                        y = Nearest(y, free.Top, other.Bottom, free.Top, distance);
-                        y = Nearest(y, free.Bottom, other.Top, free.Top, distance);
+                        y = PasteEdge(y, free.Top, other.Bottom, free.Top, distance);
+                        y = PasteEdge(y, free.Bottom, other.Top, free.Top, distance);
                     }
                 }
             }
@@ -315,7 +328,7 @@ namespace RenneMex.Source
         /// <param name="target">貼り付け先の辺</param>
         /// <param name="origin">ウィンドウの左上の座標</param>
         /// <param name="distance">判定距離</param>
-        private static int? Nearest(int? current, int edge, int target, int origin, int distance)
+        private static int? PasteEdge(int? current, int edge, int target, int origin, int distance)
         {
             if (current is null && Math.Abs(edge - target) <= distance)
             {

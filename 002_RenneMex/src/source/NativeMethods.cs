@@ -219,6 +219,9 @@ namespace RenneMex.Source
             return result;
         }
 
+        [DllImport("dwmapi.dll")]
+        public static extern int DwmGetWindowAttribute(IntPtr hwnd, DWMWINDOWATTRIBUTE attribute, out int value, int size);
+
         #endregion
 
         #region プロセス

@@ -86,14 +86,15 @@ namespace RenneMex.Source
         }
 
         /// <summary>
-        /// EnumWindows のコールバック (表示されているウィンドウをリストに追加)
+        /// EnumWindows のコールバック (表示されていて、隠されて (クローク) いないウィンドウをリストに追加)
         /// </summary>
         /// <param name="hwnd">ウィンドウ ハンドル</param>
         /// <param name="window_handle_list">ウィンドウ ハンドルのリスト</param>
         /// <returns>1 : 列挙を続ける</returns>
         public static int EnumerateHwnd(IntPtr hwnd, ref WindowHandleList window_handle_list)
         {
-            if (NativeMethods.IsWindowVisible(hwnd))
+            if (NativeMethods.IsWindowVisible(hwnd)
+                && (NativeMethods.DwmGetWindowAttribute(hwnd, DWMWINDOWATTRIBUTE.Cloaked, out int cloaked, sizeof(int)) != 0 || cloaked == 0))
             {
                 window_handle_list.Hwnd.Add(hwnd);
             }
