@@ -162,7 +162,7 @@ namespace RenneMex.Source
                 {
                     if (AppControl.FlatMessageBoxWindow.Show(ApplicationData.Language.Confirm, ApplicationData.Language.LanguageWindow.NormalExecution, AppControl.FlatMessageBoxButton.YesNo, null) == AppControl.FlatMessageBoxResult.Yes)
                     {
-                        EvbeRix.FEStartupControl.StartupControl.RegisterStartup(EvbeRix.FEStartupControl.StartupRegisterPlace.CurrentUser, Common.StartupRegistrationName, Environment.GetCommandLineArgs()[0], "", EvbeRix.FEStartupControl.WindowState.Normal);
+                        EvbeRix.FEStartupControl.StartupControl.RegisterStartup(EvbeRix.FEStartupControl.StartupRegisterPlace.CurrentUser, Common.StartupRegistrationName, Environment.ProcessPath, "", EvbeRix.FEStartupControl.WindowState.Normal);
                     }
                     else
                     {
