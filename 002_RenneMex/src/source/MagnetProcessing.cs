@@ -29,7 +29,7 @@ namespace RenneMex.Source
         private readonly DispatcherTimer TimerMoving = new() { Interval = TimeSpan.FromMilliseconds(10) };
 
         /// <summary>
-        /// 貼り付けた時間を計る
+        /// 貼り付けた時間を計る (動いている間は貼り付け中)
         /// </summary>
         private readonly Stopwatch PasteStopwatch = new();
 
@@ -52,11 +52,6 @@ namespace RenneMex.Source
         /// 貼り付け先になる別のウィンドウ
         /// </summary>
         private readonly List<Rectangle> OtherWindowRectangles = new();
-
-        /// <summary>
-        /// 貼り付け中か
-        /// </summary>
-        private bool Pasted;
 
         /// <summary>
         /// 貼り付けた位置
@@ -142,7 +137,7 @@ namespace RenneMex.Source
                 NativeMethods.GetCursorPos(out POINT cursor);
                 CursorOffset = new Size(cursor.x - rect.Left, cursor.y - rect.Top);
                 StartSize = new Size(rect.Right - rect.Left, rect.Bottom - rect.Top);
-                Pasted = false;
+                PasteStopwatch.Reset();
                 WaitLeavingPasteRange = false;
 
                 OtherWindowRectangles.Clear();
@@ -174,7 +169,6 @@ namespace RenneMex.Source
         {
             TimerMoving.Stop();
             PasteStopwatch.Reset();
-            Pasted = false;
             MovingHwnd = IntPtr.Zero;
         }
 
@@ -196,20 +190,16 @@ namespace RenneMex.Source
                     return;
                 }
 
-                if (Pasted)
+                if (PasteStopwatch.IsRunning)
                 {
-                    if (ApplicationData.Setting.PressAndHoldTheKeyWhilePasting && KeyReleasedWhilePasting())
-                    {
-                        EndPaste();
-                    }
-                    else if (PasteStopwatch.ElapsedMilliseconds >= StopTimeWhenPasting)
+                    if (PasteStopwatch.ElapsedMilliseconds >= StopTimeWhenPasting
+                        || (ApplicationData.Setting.PressAndHoldTheKeyWhilePasting && KeyReleasedWhilePasting()))
                     {
                         EndPaste();
                     }
                     else
                     {
-                        // 貼り付けた位置に留める
-                        NativeMethods.SetWindowPos(MovingHwnd, IntPtr.Zero, PastedLocation.X, PastedLocation.Y, 0, 0, NativeMethods.SWP_NOSIZE | NativeMethods.SWP_NOZORDER | NativeMethods.SWP_NOACTIVATE);
+                        MoveToPastedLocation();
                     }
                     return;
                 }
@@ -221,11 +211,10 @@ namespace RenneMex.Source
                 }
                 else if (WaitLeavingPasteRange == false)
                 {
-                    Pasted = true;
                     KeyPressedWhilePasting = false;
                     PastedLocation = paste_location.Value;
                     PasteStopwatch.Restart();
-                    NativeMethods.SetWindowPos(MovingHwnd, IntPtr.Zero, PastedLocation.X, PastedLocation.Y, 0, 0, NativeMethods.SWP_NOSIZE | NativeMethods.SWP_NOZORDER | NativeMethods.SWP_NOACTIVATE);
+                    MoveToPastedLocation();
                 }
             }
             catch
@@ -234,11 +223,18 @@ namespace RenneMex.Source
         }
 
         /// <summary>
+        /// 貼り付けた位置にウィンドウを移動 (留める)
+        /// </summary>
+        private void MoveToPastedLocation()
+        {
+            NativeMethods.SetWindowPos(MovingHwnd, IntPtr.Zero, PastedLocation.X, PastedLocation.Y, 0, 0, NativeMethods.SWP_NOSIZE | NativeMethods.SWP_NOZORDER | NativeMethods.SWP_NOACTIVATE);
+        }
+
+        /// <summary>
         /// 貼り付けを終了 (範囲を出るまで再び貼り付けない)
         /// </summary>
         private void EndPaste()
         {
-            Pasted = false;
             WaitLeavingPasteRange = true;
             PasteStopwatch.Reset();
         }
