@@ -54,6 +54,7 @@ namespace RenneMex.Source
 
             ButtonModify.IsEnabled = false;
             ButtonDelete.IsEnabled = false;
+            ButtonActive.IsEnabled = false;
             SwitchButtonSpecifiedWindow.IsValidState = ApplicationData.Setting.SpecifiedWindow;
             RenewalSpecifiedWindowListBox();
 
@@ -69,10 +70,11 @@ namespace RenneMex.Source
             SettingLanguage();
 
             SwitchButtonSpecifiedWindow.ChangeValidState += SwitchButtonSpecifiedWindow_ChangeValidState;
-            ListBoxSpecifiedWindow.SelectionChanged += (sender, e) => ButtonModify.IsEnabled = ButtonDelete.IsEnabled = ListBoxSpecifiedWindow.SelectedIndex != -1;
+            ListBoxSpecifiedWindow.SelectionChanged += (sender, e) => ButtonModify.IsEnabled = ButtonDelete.IsEnabled = ButtonActive.IsEnabled = ListBoxSpecifiedWindow.SelectedIndex != -1;
             ButtonAddition.Click += (sender, e) => OpenAddModifyWindowSpecifiedWindow(-1);
             ButtonModify.Click += (sender, e) => OpenAddModifyWindowSpecifiedWindow(ListBoxSpecifiedWindow.SelectedIndex);
             ButtonDelete.Click += ButtonDelete_Click;
+            ButtonActive.Click += ButtonActive_Click;
             SwitchButtonMagnet.ChangeValidState += SwitchButtonMagnet_ChangeValidState;
             SwitchButtonPasteToTheEdgeOfScreen.ChangeValidState += (sender, e) => ApplicationData.Setting.PasteToTheEdgeOfScreen = SwitchButtonPasteToTheEdgeOfScreen.IsValidState;
             SwitchButtonPasteIntoAnotherWindow.ChangeValidState += (sender, e) => ApplicationData.Setting.PasteIntoAnotherWindow = SwitchButtonPasteIntoAnotherWindow.IsValidState;
@@ -187,6 +189,28 @@ namespace RenneMex.Source
         }
 
         /// <summary>
+        /// 選択した指定ウィンドウの処理の有効/無効を切り替え
+        /// </summary>
+        private void ButtonActive_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                int backup_index = ListBoxSpecifiedWindow.SelectedIndex;
+                if (backup_index != -1)
+                {
+                    ProcessingInformationSpecifiedWindow specified_window = ApplicationData.Setting.ProcessingInformationSpecifiedWindow[backup_index];
+                    specified_window.WindowProcessingValidState = !specified_window.WindowProcessingValidState;
+                    RenewalSpecifiedWindowListBox();
+                    ListBoxSpecifiedWindow.SelectedIndex = backup_index;
+                }
+            }
+            catch
+            {
+                AppControl.FlatMessageBoxWindow.Show(ApplicationData.Language.Confirm, ApplicationData.Language.ErrorOccurred, AppControl.FlatMessageBoxButton.OK, this);
+            }
+        }
+
+        /// <summary>
         /// マグネットの有効/無効
         /// </summary>
         private void SwitchButtonMagnet_ChangeValidState(object sender, AppControl.SwitchButtonEventArgs e)
@@ -217,7 +241,7 @@ namespace RenneMex.Source
         }
 
         /// <summary>
-        /// 言語が変更された時、文字列を更新
+        /// 言語が変更された時、文字列を更新 (指定ウィンドウの有効状態が変更された時はスイッチを更新)
         /// </summary>
         private void ApplicationData_ProcessingEvent(object sender, ProcessingEventArgs e)
         {
@@ -226,6 +250,10 @@ namespace RenneMex.Source
                 if (e.ProcessingEventValue == ProcessingEventValue.Language)
                 {
                     SettingLanguage();
+                }
+                else if (e.ProcessingEventValue == ProcessingEventValue.SpecifiedWindow_SpecifiedWindowValidState)
+                {
+                    SwitchButtonSpecifiedWindow.IsValidStateDoNotEvent = ApplicationData.Setting.SpecifiedWindow;
                 }
             }
             catch
@@ -258,6 +286,7 @@ namespace RenneMex.Source
             ButtonAddition.Text = language_window.Add;
             ButtonModify.Text = language_window.Modify;
             ButtonDelete.Text = language_window.Delete;
+            ButtonActive.Text = language_window.Active;
             TabItemMagnet.Header = language_window.Magnet;
             SwitchButtonMagnet.Text = language_window.Magnet;
             SwitchButtonPasteToTheEdgeOfScreen.Text = language_window.PasteToTheEdgeOfScreen;

@@ -64,9 +64,9 @@ namespace EvbeRix.FEHotKeyWPF
         /// キーが押された時のイベント引数からホットキーを取得
         /// </summary>
         /// <param name="e">キーのイベント引数</param>
-        /// <param name="allow_key_without_modifier">修飾キーなしのキーもホットキーにするか (false の時は空のホットキー)</param>
+        /// <param name="backspace_clears">修飾キーなしの Backspace で空のホットキー (ホットキーなし) にするか</param>
         /// <returns>ホットキー</returns>
-        public static HotKeyInformation GetHotKey(KeyEventArgs e, bool allow_key_without_modifier)
+        public static HotKeyInformation GetHotKey(KeyEventArgs e, bool backspace_clears)
         {
             ModifierKeys modifiers = Keyboard.Modifiers;
             HotKeyInformation hot_key_information = new()
@@ -77,14 +77,21 @@ namespace EvbeRix.FEHotKeyWPF
                 Windows = (modifiers & System.Windows.Input.ModifierKeys.Windows) != 0
             };
 
-            // Alt が押されている時のキーは SystemKey
-            Key key = e.Key == Key.System ? e.SystemKey : e.Key;
+            // Alt が押されている時のキーは SystemKey、IME やデッドキーが処理したキーはそれぞれのプロパティ
+            Key key = e.Key switch
+            {
+                Key.System => e.SystemKey,
+                Key.ImeProcessed => e.ImeProcessedKey,
+                Key.DeadCharProcessed => e.DeadCharProcessedKey,
+                _ => e.Key
+            };
+
             if (!ModifierKeys.Contains(key))
             {
                 hot_key_information.KeyCharacter = KeyInterop.VirtualKeyFromKey(key);
             }
 
-            if (!allow_key_without_modifier && modifiers == System.Windows.Input.ModifierKeys.None)
+            if (backspace_clears && key == Key.Back && modifiers == System.Windows.Input.ModifierKeys.None)
             {
                 return new HotKeyInformation();
             }

@@ -163,11 +163,15 @@ namespace RenneMex.Source
         }
 
         /// <summary>
-        /// 移動終了
+        /// 移動終了 (貼り付け中なら貼り付けた位置に留めて終わる)
         /// </summary>
         private void MouseMoveWindow_MoveStop(object sender, StopWindowMoveMouseEventArgs e)
         {
             TimerMoving.Stop();
+            if (PasteStopwatch.IsRunning)
+            {
+                MoveToPastedLocation();
+            }
             PasteStopwatch.Reset();
             MovingHwnd = IntPtr.Zero;
         }

@@ -144,7 +144,7 @@ namespace RenneMex.Source
 
                 NativeMethods.GetWindowRect(hwnd, out RECT rect);
                 Rectangle bounds = Forms.Screen.FromHandle(hwnd).Bounds;
-                if (rect.Left <= bounds.Left && rect.Top <= bounds.Top && rect.Right >= bounds.Right && rect.Bottom >= bounds.Bottom)
+                if (rect.Left == bounds.Left && rect.Top == bounds.Top && rect.Right == bounds.Right && rect.Bottom == bounds.Bottom)
                 {
                     full_screen = true;
                     break;

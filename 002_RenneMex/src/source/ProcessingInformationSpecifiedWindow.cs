@@ -205,7 +205,7 @@ namespace RenneMex.Source
         /// コピーを作成
         /// </summary>
         /// <param name="processing_item">コピー元</param>
-        /// <param name="copy_run_time_state">実行時の状態 (ホットキーの番号) もコピーするか</param>
+        /// <param name="copy_run_time_state">実行時の状態 (ホットキーの番号) と有効状態もコピーするか (false はコピーを無効にする)</param>
         public ProcessingItem(ProcessingItem processing_item, bool copy_run_time_state)
         {
             Copy(processing_item, copy_run_time_state);
@@ -215,7 +215,7 @@ namespace RenneMex.Source
         /// 値をコピー
         /// </summary>
         /// <param name="processing_item">コピー元</param>
-        /// <param name="copy_run_time_state">実行時の状態 (ホットキーの番号) もコピーするか</param>
+        /// <param name="copy_run_time_state">実行時の状態 (ホットキーの番号) と有効状態もコピーするか (false はコピーを無効にする)</param>
         public void Copy(ProcessingItem processing_item, bool copy_run_time_state)
         {
             ItemName = processing_item.ItemName;
@@ -226,7 +226,7 @@ namespace RenneMex.Source
             WindowState = processing_item.WindowState;
             ProcessOnlyWhenNormalWindow = processing_item.ProcessOnlyWhenNormalWindow;
             LocationAndSize.Copy(processing_item.LocationAndSize);
-            ActiveState = processing_item.ActiveState;
+            ActiveState = copy_run_time_state && processing_item.ActiveState;
             if (copy_run_time_state)
             {
                 HotKeyParamNumber = processing_item.HotKeyParamNumber;

@@ -316,7 +316,7 @@ namespace RenneMex.Source
 
                             wait = this.ApplicationData.Setting.WaitTimeToProcessNextWindow;
 
-                            if (pisw.ProcessOnlyOnce == ProcessOnlyOnce.ProcessOnlyOnce)
+                            if (pisw.ProcessOnlyOnce != ProcessOnlyOnce.DoNotSpecify)
                             {
                                 pisw.EndedProcessOnlyOnce = true;
                             }
@@ -345,7 +345,7 @@ namespace RenneMex.Source
 
                                 wait = this.ApplicationData.Setting.WaitTimeToProcessNextWindow;
 
-                                if (pisw.ProcessOnlyOnce == ProcessOnlyOnce.ProcessOnlyOnce)
+                                if (pisw.ProcessOnlyOnce != ProcessOnlyOnce.DoNotSpecify)
                                 {
                                     pisw.EndedProcessOnlyOnce = true;
                                 }
