@@ -191,6 +191,7 @@ namespace RenneMex.Source
                 if (free.Size != new Size(rect.Right - rect.Left, rect.Bottom - rect.Top))
                 {
                     TimerMoving.Stop();
+                    PasteStopwatch.Reset();
                     return;
                 }
 
