@@ -600,7 +600,8 @@ namespace RenneMex.Source
                         foreach (var name in pisw.TitleNameNotInclude)
                         {
                             // タイトル名に、除外する名前が含まれている場合
-                            if (name.Length <= window_name.Length && window_name.Contains(name)) return false;
+                            string exclusion_name = this.ApplicationData.Setting.CaseSensitiveWindowQueries ? name : name.ToLower();
+                            if (exclusion_name.Length <= window_name.Length && window_name.Contains(exclusion_name)) return false;
                         }
                     }
                 }
@@ -827,8 +828,9 @@ namespace RenneMex.Source
                             // 処理条件で指定してるディスプレイ名と、ウィンドウに指定してるディスプレイ名が対応してない場合
                             processing_item.LocationAndSize.Display != screen.DeviceName)
                         {
-                            window_size_xy.X = display_location_and_size.X + (window_placement.rcNormalPosition.Right - window_placement.rcNormalPosition.Left);
-                            window_size_xy.Y = display_location_and_size.Y + (window_placement.rcNormalPosition.Bottom - window_placement.rcNormalPosition.Top);
+                            // 今のディスプレイでの位置を保って、指定ディスプレイに移動
+                            window_size_xy.X = display_location_and_size.X + (window_placement.rcNormalPosition.Left - screen.WorkingArea.X);
+                            window_size_xy.Y = display_location_and_size.Y + (window_placement.rcNormalPosition.Top - screen.WorkingArea.Y);
                         }
                         break;
                     case TargetWindowState.Normal:
