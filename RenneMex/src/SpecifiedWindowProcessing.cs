@@ -323,7 +323,7 @@ namespace RenneMex.Source
 
                             pisw.Hwnd = hwnd;
 
-                            NativeMethods.PostMessage(hwnd, 0x0010, 0, 0);
+                            NativeMethods.PostMessage(hwnd, (uint)WindowMessage.WM_CLOSE, 0, 0);
                         }
                         else
                         {
@@ -438,7 +438,7 @@ namespace RenneMex.Source
 
                     if (pisw.CloseWindow)
                     {
-                        NativeMethods.PostMessage(hwnd, 0x0010, 0, 0);
+                        NativeMethods.PostMessage(hwnd, (uint)WindowMessage.WM_CLOSE, 0, 0);
 
                         break;
                     }
@@ -858,8 +858,7 @@ namespace RenneMex.Source
                         break;
                 }
 
-                // SWP_NOACTIVATE
-                int flags = 0x0010;
+                int flags = (int)SWP.SWP_NOACTIVATE;
 
                 bool window_change = false;
 
@@ -873,16 +872,14 @@ namespace RenneMex.Source
                     show = true;
                 }
 
-                // HWND_NOTOPMOST
-                int top_most_window_handle = -2;
+                int top_most_window_handle = (int)HwndInsertAfter.HWND_NOTOPMOST;
                 switch (processing_item.Forefront)
                 {
                     case Forefront.Cancel:
                         // 最前面の場合
                         if ((NativeMethods.GetWindowLongPtr(hwnd, NativeMethods.GWL_EXSTYLE) & NativeMethods.WS_EX_TOPMOST) == NativeMethods.WS_EX_TOPMOST)
                         {
-                            // HWND_NOTOPMOST
-                            top_most_window_handle = -2;
+                            top_most_window_handle = (int)HwndInsertAfter.HWND_NOTOPMOST;
                             window_change = true;
                         }
                         break;
@@ -890,8 +887,7 @@ namespace RenneMex.Source
                         // 最前面で無い場合
                         if ((NativeMethods.GetWindowLongPtr(hwnd, NativeMethods.GWL_EXSTYLE) & NativeMethods.WS_EX_TOPMOST) != NativeMethods.WS_EX_TOPMOST)
                         {
-                            // HWND_TOPMOST
-                            top_most_window_handle = -1;
+                            top_most_window_handle = (int)HwndInsertAfter.HWND_TOPMOST;
                             window_change = true;
                         }
                         break;
@@ -901,7 +897,7 @@ namespace RenneMex.Source
                         break;
                     default:
                         // ウィンドウの順序を変更しない (SWP_NOZORDER)
-                        flags |= 0x0004;
+                        flags |= (int)SWP.SWP_NOZORDER;
                         break;
                 }
 
@@ -932,10 +928,9 @@ namespace RenneMex.Source
                         }
                         break;
                     case TargetWindowState.Minimize:
-                        // SW_MINIMIZE
-                        if (window_placement.showCmd != 6)
+                        if (window_placement.showCmd != (int)SW.SW_MINIMIZE)
                         {
-                            NativeMethods.ShowWindow(hwnd, 6);
+                            NativeMethods.ShowWindow(hwnd, (int)SW.SW_MINIMIZE);
                         }
                         break;
                 }
