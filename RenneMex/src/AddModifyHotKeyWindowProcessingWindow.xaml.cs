@@ -430,12 +430,12 @@ namespace RenneMex.Source {
 			try {
 				if ((ComboBoxXType.SelectedItem as ComboBoxItem).Content as string == ApplicationData.Language.LanguageWindow.Percent) {
 					NumericUpDownX.IsUseDecimal = true;
-					NumericUpDownX.MinimumValue = (float)Common.PercentMinimize;
-					NumericUpDownX.MaximumValue = (float)Common.PercentMaximize;
+					NumericUpDownX.MinimumValue = Common.PercentMinimize;
+					NumericUpDownX.MaximumValue = Common.PercentMaximize;
 				} else {
 					NumericUpDownX.IsUseDecimal = false;
-					NumericUpDownX.MinimumValue = (float)Common.PixelMinimize;
-					NumericUpDownX.MaximumValue = (float)Common.PixelMaximize;
+					NumericUpDownX.MinimumValue = Common.PixelMinimize;
+					NumericUpDownX.MaximumValue = Common.PixelMaximize;
 				}
 			} catch { }
 		}
@@ -461,12 +461,12 @@ namespace RenneMex.Source {
 			try {
 				if ((ComboBoxYType.SelectedItem as ComboBoxItem).Content as string == ApplicationData.Language.LanguageWindow.Percent) {
 					NumericUpDownY.IsUseDecimal = true;
-					NumericUpDownY.MinimumValue = (float)Common.PercentMinimize;
-					NumericUpDownY.MaximumValue = (float)Common.PercentMaximize;
+					NumericUpDownY.MinimumValue = Common.PercentMinimize;
+					NumericUpDownY.MaximumValue = Common.PercentMaximize;
 				} else {
 					NumericUpDownY.IsUseDecimal = false;
-					NumericUpDownY.MinimumValue = (float)Common.PixelMinimize;
-					NumericUpDownY.MaximumValue = (float)Common.PixelMaximize;
+					NumericUpDownY.MinimumValue = Common.PixelMinimize;
+					NumericUpDownY.MaximumValue = Common.PixelMaximize;
 				}
 			} catch { }
 		}
@@ -492,10 +492,10 @@ namespace RenneMex.Source {
 			try {
 				if ((ComboBoxWidthType.SelectedItem as ComboBoxItem).Content as string == ApplicationData.Language.LanguageWindow.Percent) {
 					NumericUpDownWidth.IsUseDecimal = true;
-					NumericUpDownWidth.MaximumValue = (float)Common.PercentMaximize;
+					NumericUpDownWidth.MaximumValue = Common.PercentMaximize;
 				} else {
 					NumericUpDownWidth.IsUseDecimal = false;
-					NumericUpDownWidth.MaximumValue = (float)Common.PixelMaximize;
+					NumericUpDownWidth.MaximumValue = Common.PixelMaximize;
 				}
 			} catch { }
 		}
@@ -521,10 +521,10 @@ namespace RenneMex.Source {
 			try {
 				if ((ComboBoxHeightType.SelectedItem as ComboBoxItem).Content as string == ApplicationData.Language.LanguageWindow.Percent) {
 					NumericUpDownHeight.IsUseDecimal = true;
-					NumericUpDownHeight.MaximumValue = (float)Common.PercentMaximize;
+					NumericUpDownHeight.MaximumValue = Common.PercentMaximize;
 				} else {
 					NumericUpDownHeight.IsUseDecimal = false;
-					NumericUpDownHeight.MaximumValue = (float)Common.PixelMaximize;
+					NumericUpDownHeight.MaximumValue = Common.PixelMaximize;
 				}
 			} catch { }
 		}

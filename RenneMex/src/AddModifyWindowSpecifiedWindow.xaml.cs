@@ -736,14 +736,14 @@ namespace RenneMex.Source
                 if ((string)((ComboBoxItem)ComboBoxXType.SelectedItem).Content == ApplicationData.Language.LanguageWindow.Percent)
                 {
                     NumericUpDownX.IsUseDecimal = true;
-                    NumericUpDownX.MinimumValue = (float)Common.PercentMinimize;
-                    NumericUpDownX.MaximumValue = (float)Common.PercentMaximize;
+                    NumericUpDownX.MinimumValue = Common.PercentMinimize;
+                    NumericUpDownX.MaximumValue = Common.PercentMaximize;
                 }
                 else
                 {
                     NumericUpDownX.IsUseDecimal = false;
-                    NumericUpDownX.MinimumValue = (float)Common.PixelMinimize;
-                    NumericUpDownX.MaximumValue = (float)Common.PixelMaximize;
+                    NumericUpDownX.MinimumValue = Common.PixelMinimize;
+                    NumericUpDownX.MaximumValue = Common.PixelMaximize;
                 }
             }
             catch
@@ -769,14 +769,14 @@ namespace RenneMex.Source
                 if ((string)((ComboBoxItem)ComboBoxYType.SelectedItem).Content == ApplicationData.Language.LanguageWindow.Percent)
                 {
                     NumericUpDownY.IsUseDecimal = true;
-                    NumericUpDownY.MinimumValue = (float)Common.PercentMinimize;
-                    NumericUpDownY.MaximumValue = (float)Common.PercentMaximize;
+                    NumericUpDownY.MinimumValue = Common.PercentMinimize;
+                    NumericUpDownY.MaximumValue = Common.PercentMaximize;
                 }
                 else
                 {
                     NumericUpDownY.IsUseDecimal = false;
-                    NumericUpDownY.MinimumValue = (float)Common.PixelMinimize;
-                    NumericUpDownY.MaximumValue = (float)Common.PixelMaximize;
+                    NumericUpDownY.MinimumValue = Common.PixelMinimize;
+                    NumericUpDownY.MaximumValue = Common.PixelMaximize;
                 }
             }
             catch
@@ -802,14 +802,14 @@ namespace RenneMex.Source
                 if ((string)((ComboBoxItem)ComboBoxWidthType.SelectedItem).Content == ApplicationData.Language.LanguageWindow.Percent)
                 {
                     NumericUpDownWidth.IsUseDecimal = true;
-                    NumericUpDownWidth.MinimumValue = (float)Common.PercentMinimize;
-                    NumericUpDownWidth.MaximumValue = (float)Common.PercentMaximize;
+                    NumericUpDownWidth.MinimumValue = Common.PercentMinimize;
+                    NumericUpDownWidth.MaximumValue = Common.PercentMaximize;
                 }
                 else
                 {
                     NumericUpDownWidth.IsUseDecimal = false;
-                    NumericUpDownWidth.MinimumValue = (float)Common.PixelMinimize;
-                    NumericUpDownWidth.MaximumValue = (float)Common.PixelMaximize;
+                    NumericUpDownWidth.MinimumValue = Common.PixelMinimize;
+                    NumericUpDownWidth.MaximumValue = Common.PixelMaximize;
                 }
             }
             catch
@@ -835,14 +835,14 @@ namespace RenneMex.Source
                 if ((string)((ComboBoxItem)ComboBoxHeightType.SelectedItem).Content == ApplicationData.Language.LanguageWindow.Percent)
                 {
                     NumericUpDownHeight.IsUseDecimal = true;
-                    NumericUpDownHeight.MinimumValue = (float)Common.PercentMinimize;
-                    NumericUpDownHeight.MaximumValue = (float)Common.PercentMaximize;
+                    NumericUpDownHeight.MinimumValue = Common.PercentMinimize;
+                    NumericUpDownHeight.MaximumValue = Common.PercentMaximize;
                 }
                 else
                 {
                     NumericUpDownHeight.IsUseDecimal = false;
-                    NumericUpDownHeight.MinimumValue = (float)Common.PixelMinimize;
-                    NumericUpDownHeight.MaximumValue = (float)Common.PixelMaximize;
+                    NumericUpDownHeight.MinimumValue = Common.PixelMinimize;
+                    NumericUpDownHeight.MaximumValue = Common.PixelMaximize;
                 }
             }
             catch
@@ -2146,8 +2146,7 @@ namespace RenneMex.Source
             {
                 if (CheckBoxFileName.IsChecked == true)
                 {
-                    int id = 0;
-                    _ = NativeMethods.GetWindowThreadProcessId(hwnd, out id);
+                    _ = NativeMethods.GetWindowThreadProcessId(hwnd, out int id);
                     Process p = Process.GetProcessById(id);
 
                     string matching_condition = (string)((ComboBoxItem)ComboBoxFileNameMatchingCondition.SelectedItem).Content;

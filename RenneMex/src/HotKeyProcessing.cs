@@ -85,7 +85,7 @@ namespace RenneMex.Source
                 fsModifiers = fsModifiers | NativeMethods.MOD_WIN;
             }
 
-            if (fsModifiers != 0 || (uint)hotkey_information.KeyCharacter != 0)
+            if (fsModifiers != 0 || hotkey_information.KeyCharacter != 0)
             {
                 result = true;
 
@@ -196,8 +196,7 @@ namespace RenneMex.Source
                 case HotKeyItem.SpecifyLocationAndSize:
                     //位置と大きさを指定する
                     System.Drawing.Rectangle window_location_and_size = Processing.CalculateLocationAndSize(application_data, hwnd, window_placement, hot_key_information.LocationAndSize, hot_key_information.DisplayToUseAsStandard, hot_key_information.LocationAndSize.ClientArea);
-                    uint uFlags = NativeMethods.SWP_NOZORDER;
-                    NativeMethods.SetWindowPos(hwnd, (IntPtr)0, window_location_and_size.X, window_location_and_size.Y, window_location_and_size.Width, window_location_and_size.Height, uFlags);
+                    NativeMethods.SetWindowPos(hwnd, (IntPtr)0, window_location_and_size.X, window_location_and_size.Y, window_location_and_size.Width, window_location_and_size.Height, NativeMethods.SWP_NOZORDER);
                     break;
                 case HotKeyItem.MoveXCoordinate:
                     //X座標を移動

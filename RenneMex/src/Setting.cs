@@ -502,9 +502,7 @@ namespace RenneMex.Source
                         this.Language = Processing.GetStringXml(xmlNode, "Language", this.Language);
 
                         /// ウィンドウ処理対象
-                        bool apwtana;
-                        apwtana = Processing.GetBoolXml(xmlNode, "APWTANA", false);
-                        if(apwtana) this.ProcessingWindowRange = Source.ProcessingWindowRange.IncludeInactiveWindow;
+                        if (Processing.GetBoolXml(xmlNode, "APWTANA", false)) this.ProcessingWindowRange = ProcessingWindowRange.IncludeInactiveWindow;
 
                         this.RegisterMultipleWindowActions = Processing.GetBoolXml(xmlNode, "WPMI", this.RegisterMultipleWindowActions);
 
@@ -592,12 +590,10 @@ namespace RenneMex.Source
                                 processingInformationSpecifiedWindow.UntitledWindowProcessCondition = (UntitledWindowProcessCondition)Processing.GetIntXml(node, "TPC", (int)processingInformationSpecifiedWindow.UntitledWindowProcessCondition);
 
                                 // ProcessOnlyOnce
-                                bool processOnlyOnce;
-                                processOnlyOnce = Processing.GetBoolXml(node, "OP", false);
+                                bool processOnlyOnce = Processing.GetBoolXml(node, "OP", false);
 
                                 // ProcessingCanOccurAfterTheWindowClose
-                                bool processingCanOccurAfterTheWindowClose;
-                                processingCanOccurAfterTheWindowClose = Processing.GetBoolXml(node, "PCOWWNT", false);
+                                bool processingCanOccurAfterTheWindowClose = Processing.GetBoolXml(node, "PCOWWNT", false);
 
                                 if (processOnlyOnce && processingCanOccurAfterTheWindowClose) processingInformationSpecifiedWindow.ProcessOnlyOnce = ProcessOnlyOnce.EnableProcessingAgainWhenWindowClose;
                                 else if (processOnlyOnce) processingInformationSpecifiedWindow.ProcessOnlyOnce = ProcessOnlyOnce.ProcessOnlyOnce;
@@ -858,12 +854,10 @@ namespace RenneMex.Source
                                 Enum.TryParse<UntitledWindowProcessCondition>(Processing.GetStringXml(node, "UntitledWindowProcessCondition", Enum.GetName(typeof(UntitledWindowProcessCondition), processingInformationSpecifiedWindow.UntitledWindowProcessCondition)), out processingInformationSpecifiedWindow.UntitledWindowProcessCondition);
 
                                 // ProcessOnlyOnce
-                                bool processOnlyOnce;
-                                processOnlyOnce = Processing.GetBoolXml(node, "ProcessOnlyOnce", false);
+                                bool processOnlyOnce = Processing.GetBoolXml(node, "ProcessOnlyOnce", false);
 
                                 // ProcessingCanOccurAfterTheWindowClose
-                                bool processingCanOccurAfterTheWindowClose;
-                                processingCanOccurAfterTheWindowClose = Processing.GetBoolXml(node, "ReleaseProcessOnlyOnceWindowClose", false);
+                                bool processingCanOccurAfterTheWindowClose = Processing.GetBoolXml(node, "ReleaseProcessOnlyOnceWindowClose", false);
 
                                 if (processOnlyOnce && processingCanOccurAfterTheWindowClose) processingInformationSpecifiedWindow.ProcessOnlyOnce = ProcessOnlyOnce.EnableProcessingAgainWhenWindowClose;
                                 else if (processOnlyOnce) processingInformationSpecifiedWindow.ProcessOnlyOnce = ProcessOnlyOnce.ProcessOnlyOnce;
@@ -953,11 +947,7 @@ namespace RenneMex.Source
                                 {
                                     foreach (System.Xml.XmlNode node1 in xmlNode.SelectNodes("TitleNameNotInclude"))
                                     {
-                                        string titleNameNotInclude = "";
-
-                                        titleNameNotInclude = Processing.GetStringXml(node1, "String", titleNameNotInclude);
-
-                                        processingInformationSpecifiedWindow.TitleNameNotInclude.Add(titleNameNotInclude);
+                                        processingInformationSpecifiedWindow.TitleNameNotInclude.Add(Processing.GetStringXml(node1, "String", ""));
                                     }
                                 }
 
@@ -1242,11 +1232,7 @@ namespace RenneMex.Source
                                 {
                                     foreach (System.Xml.XmlNode node1 in xmlNode.SelectNodes("TitleNameNotInclude"))
                                     {
-                                        string titleNameNotInclude = "";
-
-                                        titleNameNotInclude = Processing.GetStringXml(node1, "String", titleNameNotInclude);
-
-                                        processingInformationSpecifiedWindow.TitleNameNotInclude.Add(titleNameNotInclude);
+                                        processingInformationSpecifiedWindow.TitleNameNotInclude.Add(Processing.GetStringXml(node1, "String", ""));
                                     }
                                 }
 

@@ -77,7 +77,7 @@ namespace RenneMex.Source
             SwitchButtonStopProcessingWhileMovingWindow.IsValidState = ApplicationData.Setting.DoNotProcessDuringWindowMove;
             NumericUpDownProcessingInterval.ValueInt = ApplicationData.Setting.ProcessingInterval;
             ComboBoxProcessingWindowRange.SelectedIndex = (int)ApplicationData.Setting.ProcessingWindowRange;
-            if ((int)ApplicationData.Setting.ProcessingWindowRange == (int)ProcessingWindowRange.ActiveWindowOnly)
+            if (ApplicationData.Setting.ProcessingWindowRange == ProcessingWindowRange.ActiveWindowOnly)
             {
                 LabelWaitTimeToProcessNextWindow.IsEnabled = false;
                 NumericUpDownWaitTimeToProcessNextWindow.IsEnabled = false;

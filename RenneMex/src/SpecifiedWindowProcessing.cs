@@ -944,8 +944,7 @@ namespace RenneMex.Source
                         NativeMethods.SetWindowLongPtr(hwnd, NativeMethods.GWL_EXSTYLE, (int)(NativeMethods.GetWindowLongPtr(hwnd, NativeMethods.GWL_EXSTYLE) ^ NativeMethods.WS_EX_LAYERED));
                     }
 
-                    uint dwFlags = NativeMethods.LWA_ALPHA;
-                    NativeMethods.GetLayeredWindowAttributes(hwnd, out uint crKey, out byte bAlpha, out dwFlags);
+                    NativeMethods.GetLayeredWindowAttributes(hwnd, out _, out byte bAlpha, out _);
 
                     if (bAlpha != processing_item.Transparency)
                     {

@@ -44,16 +44,8 @@ namespace RenneMex.Source
 
             using (var wc = new WebClient())
             {
-                Encoding utf8 = Encoding.UTF8;
-                Encoding unicode = Encoding.Unicode;
-
-                // ウェブページから取得した文字列を
-                // UTF-8バイト配列に変換
-                byte[] src = wc.DownloadData(Common.UpdateHistoryURL);
-                // UTF-8バイト配列からUnicodeバイト配列に変換
-                byte[] uni = Encoding.Convert(utf8, unicode, src);
-                // Unicodeバイト配列を文字列に変換
-                this.TextBoxUpdateHistory.Text = Encoding.Unicode.GetString(uni);
+                // ウェブページから取得したUTF-8バイト配列を文字列に変換
+                this.TextBoxUpdateHistory.Text = Encoding.UTF8.GetString(wc.DownloadData(Common.UpdateHistoryURL));
             }
 
             this.ButtonOpenWebsite.Content = this.ApplicationData.Language.LanguageWindow.Website;

@@ -75,7 +75,7 @@ namespace EvbeRix.SyteZa
         {
             try
             {
-                return (CheckForUpdateFileURL(file_path, url, out var temp, confirm_beta));
+                return (CheckForUpdateFileURL(file_path, url, out _, confirm_beta));
             }
             catch
             {
