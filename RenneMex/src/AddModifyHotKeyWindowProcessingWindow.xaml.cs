@@ -614,7 +614,7 @@ namespace RenneMex.Source {
 				// チェック
 				if (CheckValue()) {
 					// 登録されているホットキーを解除
-					HotKeyProcessing.UnregisterHotKey(ApplicationData);
+					HotKeyProcessing.UnregisterAllHotKeys(ApplicationData);
 
 					// ホットキーを追加または修正
 					try {

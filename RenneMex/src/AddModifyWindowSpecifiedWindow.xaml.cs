@@ -1318,7 +1318,7 @@ namespace RenneMex.Source
 
                         if (item_control_return_value)
                         {
-                            HotKeyProcessing.UnregisterHotKey(ApplicationData);
+                            HotKeyProcessing.UnregisterAllHotKeys(ApplicationData);
                             ApplicationData.Setting.ProcessingInformationSpecifiedWindow.Add(ProcessingInformationSpecifiedWindow);
                             HotKeyProcessing.RegisterAllHotKeys(ApplicationData);
                             FlatMessageBoxWindow.Show(ApplicationData.Language.Confirm, ApplicationData.Language.LanguageWindow.Added, FlatMessageBoxButton.Ok, this);
@@ -1339,7 +1339,7 @@ namespace RenneMex.Source
 
                         if (item_control_return_value)
                         {
-                            HotKeyProcessing.UnregisterHotKey(ApplicationData);
+                            HotKeyProcessing.UnregisterAllHotKeys(ApplicationData);
                             ApplicationData.Setting.ProcessingInformationSpecifiedWindow[IndexOfTheItemToModify] = ProcessingInformationSpecifiedWindow;
                             HotKeyProcessing.RegisterAllHotKeys(ApplicationData);
                             FlatMessageBoxWindow.Show(ApplicationData.Language.Confirm, ApplicationData.Language.LanguageWindow.Modified, FlatMessageBoxButton.Ok, this);

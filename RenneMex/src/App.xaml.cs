@@ -34,7 +34,7 @@ namespace RenneMex.Source
             ApplicationData.ReadLanguage(null);
 
             HotKeyMessageWindow = new MessageWindow(this);
-            ApplicationData.SystemTrayIconHwnd = HotKeyMessageWindow.Handle;
+            ApplicationData.HotKeyMessageWindowHwnd = HotKeyMessageWindow.Handle;
 
             MainWindow main_window = new MainWindow(ApplicationData);
             MainWindow = main_window;

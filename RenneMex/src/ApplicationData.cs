@@ -42,7 +42,7 @@ namespace RenneMex.Source
         /// <summary>
         /// ホットキーを登録するウィンドウのハンドル
         /// </summary>
-        public IntPtr SystemTrayIconHwnd;
+        public IntPtr HotKeyMessageWindowHwnd;
 
         /// <summary>
         /// ウィンドウが画面全体となっているため処理を停止中か

@@ -46,9 +46,9 @@ namespace RenneMex.Source
         public const int PixelMaximize = 99999;
 
         /// <summary>
-        /// ウィンドウが画面全体となっているかを確認する間隔
+        /// ウィンドウが画面全体となっているかを確認する間隔 (秒)
         /// </summary>
-        public const int TimerFullScreenStopMinute = 1;
+        public const int TimerFullScreenStopSecond = 1;
 
         /// <summary>
         /// スタートアップ (Run キー) の登録名

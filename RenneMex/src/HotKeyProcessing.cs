@@ -26,7 +26,7 @@ namespace RenneMex.Source
                 {
                     foreach (ProcessingItem hot_key in specified_window.ProcessingItem)
                     {
-                        if (RegisterHotKey(application_data.SystemTrayIconHwnd, hot_key.HotKey, hot_key_number))
+                        if (RegisterHotKey(application_data.HotKeyMessageWindowHwnd, hot_key.HotKey, hot_key_number))
                         {
                             //登録可能
                             hot_key.HotKeyParamNumber = hot_key_number;
@@ -42,7 +42,7 @@ namespace RenneMex.Source
                 //HotKeyごとの登録
                 foreach (HotKeyInformation hot_key_information in application_data.Setting.HotKeyInformation)
                 {
-                    if (RegisterHotKey(application_data.SystemTrayIconHwnd, hot_key_information.HotKeyValue, hot_key_number))
+                    if (RegisterHotKey(application_data.HotKeyMessageWindowHwnd, hot_key_information.HotKeyValue, hot_key_number))
                     {
                         //登録可能
                         hot_key_information.HotKeyParamNumber = hot_key_number;
@@ -99,13 +99,13 @@ namespace RenneMex.Source
         /// すべてのHotKeyを解除
         /// </summary>
         /// <param name="application_data"></param>
-        public static void UnregisterHotKey(ApplicationData application_data)
+        public static void UnregisterAllHotKeys(ApplicationData application_data)
         {
             foreach (HotKeyInformation hotkey_information in application_data.Setting.HotKeyInformation)
             {
                 if (hotkey_information.HotKeyParamNumber != -1)
                 {
-                    NativeMethods.UnregisterHotKey(application_data.SystemTrayIconHwnd, hotkey_information.HotKeyParamNumber);
+                    NativeMethods.UnregisterHotKey(application_data.HotKeyMessageWindowHwnd, hotkey_information.HotKeyParamNumber);
                 }
             }
 
@@ -116,7 +116,7 @@ namespace RenneMex.Source
                 {
                     if (hot_key.HotKeyParamNumber != -1)
                     {
-                        NativeMethods.UnregisterHotKey(application_data.SystemTrayIconHwnd, hot_key.HotKeyParamNumber);
+                        NativeMethods.UnregisterHotKey(application_data.HotKeyMessageWindowHwnd, hot_key.HotKeyParamNumber);
                     }
                 }
             }

@@ -196,7 +196,7 @@ namespace RenneMex.Source
                 if (ListBoxHotKey.SelectedItems.Count == 1 && AppControl.FlatMessageBoxWindow.Show(ApplicationData.Language.Confirm, ApplicationData.Language.LanguageWindow.AllowDelete, AppControl.FlatMessageBoxButton.YesNo, Window.GetWindow(this)) == AppControl.FlatMessageBoxResult.Yes)
                 {
                     //HotKeyを解除
-                    HotKeyProcessing.UnregisterHotKey(ApplicationData);
+                    HotKeyProcessing.UnregisterAllHotKeys(ApplicationData);
 
                     try
                     {
@@ -411,54 +411,54 @@ namespace RenneMex.Source
                 switch (hot_key_information.HotKeyItem)
                 {
                     case HotKeyItem.SpecifyLocationAndSize:
-                        string choices = "";
+                        string separator = "";
 
                         switch (hot_key_information.LocationAndSize.WindowXDecision)
                         {
                             case WindowXDecision.Left:
                                 result += this.ApplicationData.Language.LanguageWindow.X + "=" + this.ApplicationData.Language.LanguageWindow.LeftEdge;
-                                choices = "/";
+                                separator = "/";
                                 break;
                             case WindowXDecision.Middle:
                                 result += this.ApplicationData.Language.LanguageWindow.X + "=" + this.ApplicationData.Language.LanguageWindow.Middle;
-                                choices = "/";
+                                separator = "/";
                                 break;
                             case WindowXDecision.Right:
                                 result += this.ApplicationData.Language.LanguageWindow.X + "=" + this.ApplicationData.Language.LanguageWindow.RightEdge;
-                                choices = "/";
+                                separator = "/";
                                 break;
                             case WindowXDecision.Value:
                                 result += this.ApplicationData.Language.LanguageWindow.X + "=" + hot_key_information.LocationAndSize.WindowLocation.X.ToString() + " " + (hot_key_information.LocationAndSize.WindowXLocationValueType == LocationAndSizeValueType.Pixel ? this.ApplicationData.Language.LanguageWindow.Pixel : this.ApplicationData.Language.LanguageWindow.Percent);
-                                choices = "/";
+                                separator = "/";
                                 break;
                         }
                         switch (hot_key_information.LocationAndSize.WindowYDecision)
                         {
                             case WindowYDecision.Top:
-                                result += choices + this.ApplicationData.Language.LanguageWindow.Y + "=" + this.ApplicationData.Language.LanguageWindow.TopEdge;
-                                choices = "/";
+                                result += separator + this.ApplicationData.Language.LanguageWindow.Y + "=" + this.ApplicationData.Language.LanguageWindow.TopEdge;
+                                separator = "/";
                                 break;
                             case WindowYDecision.Middle:
-                                result += choices + this.ApplicationData.Language.LanguageWindow.Y + "=" + this.ApplicationData.Language.LanguageWindow.Middle;
-                                choices = "/";
+                                result += separator + this.ApplicationData.Language.LanguageWindow.Y + "=" + this.ApplicationData.Language.LanguageWindow.Middle;
+                                separator = "/";
                                 break;
                             case WindowYDecision.Bottom:
-                                result += choices + this.ApplicationData.Language.LanguageWindow.Y + "=" + this.ApplicationData.Language.LanguageWindow.BottomEdge;
-                                choices = "/";
+                                result += separator + this.ApplicationData.Language.LanguageWindow.Y + "=" + this.ApplicationData.Language.LanguageWindow.BottomEdge;
+                                separator = "/";
                                 break;
                             case WindowYDecision.Value:
-                                result += choices + this.ApplicationData.Language.LanguageWindow.Y + "=" + hot_key_information.LocationAndSize.WindowLocation.Y.ToString() + " " + (hot_key_information.LocationAndSize.WindowYLocationValueType == LocationAndSizeValueType.Pixel ? this.ApplicationData.Language.LanguageWindow.Pixel : this.ApplicationData.Language.LanguageWindow.Percent);
-                                choices = "/";
+                                result += separator + this.ApplicationData.Language.LanguageWindow.Y + "=" + hot_key_information.LocationAndSize.WindowLocation.Y.ToString() + " " + (hot_key_information.LocationAndSize.WindowYLocationValueType == LocationAndSizeValueType.Pixel ? this.ApplicationData.Language.LanguageWindow.Pixel : this.ApplicationData.Language.LanguageWindow.Percent);
+                                separator = "/";
                                 break;
                         }
                         if (hot_key_information.LocationAndSize.WindowWidthDecision == WindowWidthDecision.Value)
                         {
-                            result += choices + this.ApplicationData.Language.LanguageWindow.Width + "=" + hot_key_information.LocationAndSize.WindowSize.Width.ToString() + " " + (hot_key_information.LocationAndSize.WindowWidthValueType == LocationAndSizeValueType.Pixel ? this.ApplicationData.Language.LanguageWindow.Pixel : this.ApplicationData.Language.LanguageWindow.Percent);
-                            choices = "/";
+                            result += separator + this.ApplicationData.Language.LanguageWindow.Width + "=" + hot_key_information.LocationAndSize.WindowSize.Width.ToString() + " " + (hot_key_information.LocationAndSize.WindowWidthValueType == LocationAndSizeValueType.Pixel ? this.ApplicationData.Language.LanguageWindow.Pixel : this.ApplicationData.Language.LanguageWindow.Percent);
+                            separator = "/";
                         }
                         if (hot_key_information.LocationAndSize.WindowHeightDecision == WindowHeightDecision.Value)
                         {
-                            result += choices + this.ApplicationData.Language.LanguageWindow.Height + "=" + hot_key_information.LocationAndSize.WindowSize.Height.ToString() + " " + (hot_key_information.LocationAndSize.WindowHeightValueType == LocationAndSizeValueType.Pixel ? this.ApplicationData.Language.LanguageWindow.Pixel : this.ApplicationData.Language.LanguageWindow.Percent);
+                            result += separator + this.ApplicationData.Language.LanguageWindow.Height + "=" + hot_key_information.LocationAndSize.WindowSize.Height.ToString() + " " + (hot_key_information.LocationAndSize.WindowHeightValueType == LocationAndSizeValueType.Pixel ? this.ApplicationData.Language.LanguageWindow.Pixel : this.ApplicationData.Language.LanguageWindow.Percent);
                         }
                         break;
                     case HotKeyItem.MoveXCoordinate:

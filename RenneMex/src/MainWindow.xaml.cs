@@ -175,7 +175,7 @@ namespace RenneMex.Source
             {
                 if (ListBoxSpecifiedWindow.SelectedIndex != -1 && AppControl.FlatMessageBoxWindow.Show(ApplicationData.Language.Confirm, ApplicationData.Language.LanguageWindow.AllowDelete, AppControl.FlatMessageBoxButton.YesNo, this) == AppControl.FlatMessageBoxResult.Yes)
                 {
-                    HotKeyProcessing.UnregisterHotKey(ApplicationData);
+                    HotKeyProcessing.UnregisterAllHotKeys(ApplicationData);
                     ApplicationData.Setting.ProcessingInformationSpecifiedWindow.RemoveAt(ListBoxSpecifiedWindow.SelectedIndex);
                     HotKeyProcessing.RegisterAllHotKeys(ApplicationData);
                     RenewalSpecifiedWindowListBox();

@@ -270,102 +270,102 @@ namespace RenneMex.Source
                     #region 指定ウィンドウの処理情報
 
                     w.WriteStartElement("ProcessingInformationSpecifiedWindowList");
-                    foreach (var value1 in this.ProcessingInformationSpecifiedWindow)
+                    foreach (var specified_window in this.ProcessingInformationSpecifiedWindow)
                     {
                         w.WriteStartElement("ProcessingInformationSpecifiedWindow");
 
-                        w.WriteElementString("RegisteredName", value1.RegisteredName);
+                        w.WriteElementString("RegisteredName", specified_window.RegisteredName);
 
-                        w.WriteElementString("TitleName", value1.TitleName);
+                        w.WriteElementString("TitleName", specified_window.TitleName);
 
-                        w.WriteElementString("TitleNameMatchCondition", Enum.GetName(typeof(NameMatchCondition), value1.TitleNameMatchCondition));
+                        w.WriteElementString("TitleNameMatchCondition", Enum.GetName(typeof(NameMatchCondition), specified_window.TitleNameMatchCondition));
 
-                        w.WriteElementString("ClassName", value1.ClassName);
+                        w.WriteElementString("ClassName", specified_window.ClassName);
 
-                        w.WriteElementString("ClassNameMatchCondition", Enum.GetName(typeof(NameMatchCondition), value1.ClassNameMatchCondition));
+                        w.WriteElementString("ClassNameMatchCondition", Enum.GetName(typeof(NameMatchCondition), specified_window.ClassNameMatchCondition));
 
-                        w.WriteElementString("FileName", value1.FileName);
+                        w.WriteElementString("FileName", specified_window.FileName);
 
-                        w.WriteElementString("FileNameMatchCondition", Enum.GetName(typeof(FileNameMatchCondition), value1.FileNameMatchCondition));
+                        w.WriteElementString("FileNameMatchCondition", Enum.GetName(typeof(FileNameMatchCondition), specified_window.FileNameMatchCondition));
 
-                        w.WriteElementString("UntitledWindowProcessCondition", Enum.GetName(typeof(UntitledWindowProcessCondition), value1.UntitledWindowProcessCondition));
+                        w.WriteElementString("UntitledWindowProcessCondition", Enum.GetName(typeof(UntitledWindowProcessCondition), specified_window.UntitledWindowProcessCondition));
 
-                        w.WriteElementString("ProcessOnlyOnce", Enum.GetName(typeof(ProcessOnlyOnce), value1.ProcessOnlyOnce));
+                        w.WriteElementString("ProcessOnlyOnce", Enum.GetName(typeof(ProcessOnlyOnce), specified_window.ProcessOnlyOnce));
 
-                        w.WriteElementString("CloseWindow", value1.CloseWindow.ToString());
+                        w.WriteElementString("CloseWindow", specified_window.CloseWindow.ToString());
 
-                        w.WriteElementString("NumberOfTimesNotToProcessingFirst", value1.NumberOfTimesNotToProcessingFirst.ToString());
+                        w.WriteElementString("NumberOfTimesNotToProcessingFirst", specified_window.NumberOfTimesNotToProcessingFirst.ToString());
 
-                        w.WriteElementString("DisplayToUseAsStandard", Enum.GetName(typeof(DisplayToUseAsStandard), value1.DisplayToUseAsStandard));
+                        w.WriteElementString("DisplayToUseAsStandard", Enum.GetName(typeof(DisplayToUseAsStandard), specified_window.DisplayToUseAsStandard));
 
-                        w.WriteElementString("WindowProcessingValidState", value1.WindowProcessingValidState.ToString());
+                        w.WriteElementString("WindowProcessingValidState", specified_window.WindowProcessingValidState.ToString());
 
                         w.WriteStartElement("ProcessingItemList");
-                        foreach (var value2 in value1.ProcessingItem)
+                        foreach (var processing_item in specified_window.ProcessingItem)
                         {
                             w.WriteStartElement("ProcessingItem");
 
-                            w.WriteElementString("ItemName", value2.ItemName);
+                            w.WriteElementString("ItemName", processing_item.ItemName);
 
-                            w.WriteElementString("Forefront", Enum.GetName(typeof(Forefront), value2.Forefront));
+                            w.WriteElementString("Forefront", Enum.GetName(typeof(Forefront), processing_item.Forefront));
 
-                            w.WriteElementString("SpecifyTransparency", value2.SpecifyTransparency.ToString());
+                            w.WriteElementString("SpecifyTransparency", processing_item.SpecifyTransparency.ToString());
 
-                            w.WriteElementString("Transparency", value2.Transparency.ToString());
+                            w.WriteElementString("Transparency", processing_item.Transparency.ToString());
 
-                            w.WriteElementString("HotKey_Alt", value2.HotKey.Alt.ToString());
-                            w.WriteElementString("HotKey_Ctrl", value2.HotKey.Ctrl.ToString());
-                            w.WriteElementString("HotKey_Shift", value2.HotKey.Shift.ToString());
-                            w.WriteElementString("HotKey_Windows", value2.HotKey.Windows.ToString());
-                            w.WriteElementString("HotKey_KeyCharacter", value2.HotKey.KeyCharacter.ToString());
+                            w.WriteElementString("HotKey_Alt", processing_item.HotKey.Alt.ToString());
+                            w.WriteElementString("HotKey_Ctrl", processing_item.HotKey.Ctrl.ToString());
+                            w.WriteElementString("HotKey_Shift", processing_item.HotKey.Shift.ToString());
+                            w.WriteElementString("HotKey_Windows", processing_item.HotKey.Windows.ToString());
+                            w.WriteElementString("HotKey_KeyCharacter", processing_item.HotKey.KeyCharacter.ToString());
 
-                            w.WriteElementString("WindowState", Enum.GetName(typeof(TargetWindowState), value2.WindowState));
+                            w.WriteElementString("WindowState", Enum.GetName(typeof(TargetWindowState), processing_item.WindowState));
 
-                            w.WriteElementString("ProcessOnlyWhenNormalWindow", value2.ProcessOnlyWhenNormalWindow.ToString());
+                            w.WriteElementString("ProcessOnlyWhenNormalWindow", processing_item.ProcessOnlyWhenNormalWindow.ToString());
 
-                            w.WriteElementString("Display", value2.LocationAndSize.Display);
+                            w.WriteElementString("Display", processing_item.LocationAndSize.Display);
 
-                            w.WriteElementString("WindowLocation_X", value2.LocationAndSize.WindowLocation.X.ToString());
-                            w.WriteElementString("WindowLocation_Y", value2.LocationAndSize.WindowLocation.Y.ToString());
-                            w.WriteElementString("WindowXDecision", Enum.GetName(typeof(WindowXDecision), value2.LocationAndSize.WindowXDecision));
-                            w.WriteElementString("WindowYDecision", Enum.GetName(typeof(WindowYDecision), value2.LocationAndSize.WindowYDecision));
+                            w.WriteElementString("WindowLocation_X", processing_item.LocationAndSize.WindowLocation.X.ToString());
+                            w.WriteElementString("WindowLocation_Y", processing_item.LocationAndSize.WindowLocation.Y.ToString());
+                            w.WriteElementString("WindowXDecision", Enum.GetName(typeof(WindowXDecision), processing_item.LocationAndSize.WindowXDecision));
+                            w.WriteElementString("WindowYDecision", Enum.GetName(typeof(WindowYDecision), processing_item.LocationAndSize.WindowYDecision));
 
-                            w.WriteElementString("WindowSize_Width", value2.LocationAndSize.WindowSize.Width.ToString());
-                            w.WriteElementString("WindowSize_Height", value2.LocationAndSize.WindowSize.Height.ToString());
-                            w.WriteElementString("WindowWidthDecision", Enum.GetName(typeof(WindowWidthDecision), value2.LocationAndSize.WindowWidthDecision));
-                            w.WriteElementString("WindowHeightDecision", Enum.GetName(typeof(WindowHeightDecision), value2.LocationAndSize.WindowHeightDecision));
+                            w.WriteElementString("WindowSize_Width", processing_item.LocationAndSize.WindowSize.Width.ToString());
+                            w.WriteElementString("WindowSize_Height", processing_item.LocationAndSize.WindowSize.Height.ToString());
+                            w.WriteElementString("WindowWidthDecision", Enum.GetName(typeof(WindowWidthDecision), processing_item.LocationAndSize.WindowWidthDecision));
+                            w.WriteElementString("WindowHeightDecision", Enum.GetName(typeof(WindowHeightDecision), processing_item.LocationAndSize.WindowHeightDecision));
 
-                            w.WriteElementString("WindowXLocationValueType", Enum.GetName(typeof(LocationAndSizeValueType), value2.LocationAndSize.WindowXLocationValueType));
-                            w.WriteElementString("WindowYLocationValueType", Enum.GetName(typeof(LocationAndSizeValueType), value2.LocationAndSize.WindowYLocationValueType));
-                            w.WriteElementString("WindowWidthValueType", Enum.GetName(typeof(LocationAndSizeValueType), value2.LocationAndSize.WindowWidthValueType));
-                            w.WriteElementString("WindowHeightValueType", Enum.GetName(typeof(LocationAndSizeValueType), value2.LocationAndSize.WindowHeightValueType));
+                            w.WriteElementString("WindowXLocationValueType", Enum.GetName(typeof(LocationAndSizeValueType), processing_item.LocationAndSize.WindowXLocationValueType));
+                            w.WriteElementString("WindowYLocationValueType", Enum.GetName(typeof(LocationAndSizeValueType), processing_item.LocationAndSize.WindowYLocationValueType));
+                            w.WriteElementString("WindowWidthValueType", Enum.GetName(typeof(LocationAndSizeValueType), processing_item.LocationAndSize.WindowWidthValueType));
+                            w.WriteElementString("WindowHeightValueType", Enum.GetName(typeof(LocationAndSizeValueType), processing_item.LocationAndSize.WindowHeightValueType));
 
-                            w.WriteElementString("ClientArea", value2.LocationAndSize.ClientArea.ToString());
+                            w.WriteElementString("ClientArea", processing_item.LocationAndSize.ClientArea.ToString());
 
-                            w.WriteElementString("ActiveState", value2.ActiveState.ToString());
+                            w.WriteElementString("ActiveState", processing_item.ActiveState.ToString());
 
                             w.WriteEndElement();
                         }
                         w.WriteEndElement();
 
                         w.WriteStartElement("DoNotProcessSizeList");
-                        foreach (var value2 in value1.DoNotProcessSize)
+                        foreach (var size in specified_window.DoNotProcessSize)
                         {
                             w.WriteStartElement("DoNotProcessSize");
 
-                            w.WriteElementString("Width", value2.Width.ToString());
-                            w.WriteElementString("Height", value2.Height.ToString());
+                            w.WriteElementString("Width", size.Width.ToString());
+                            w.WriteElementString("Height", size.Height.ToString());
 
                             w.WriteEndElement();
                         }
                         w.WriteEndElement();
 
                         w.WriteStartElement("TitleNameNotIncludeList");
-                        foreach (var value2 in value1.TitleNameNotInclude)
+                        foreach (var exclusion_name in specified_window.TitleNameNotInclude)
                         {
                             w.WriteStartElement("TitleNameNotInclude");
 
-                            w.WriteElementString("String", value2);
+                            w.WriteElementString("String", exclusion_name);
 
                             w.WriteEndElement();
                         }
@@ -380,46 +380,46 @@ namespace RenneMex.Source
                     #region ホットキー情報
 
                     w.WriteStartElement("HotKeyInformationList");
-                    foreach (var value in this.HotKeyInformation)
+                    foreach (var hot_key_information in this.HotKeyInformation)
                     {
                         w.WriteStartElement("HotKeyInformation");
 
-                        w.WriteElementString("RegisteredName", value.RegisteredName);
+                        w.WriteElementString("RegisteredName", hot_key_information.RegisteredName);
 
-                        w.WriteElementString("HotKeyItem", Enum.GetName(typeof(HotKeyItem), value.HotKeyItem));
+                        w.WriteElementString("HotKeyItem", Enum.GetName(typeof(HotKeyItem), hot_key_information.HotKeyItem));
 
-                        w.WriteElementString("WindowLocation_X", value.LocationAndSize.WindowLocation.X.ToString());
-                        w.WriteElementString("WindowLocation_Y", value.LocationAndSize.WindowLocation.Y.ToString());
+                        w.WriteElementString("WindowLocation_X", hot_key_information.LocationAndSize.WindowLocation.X.ToString());
+                        w.WriteElementString("WindowLocation_Y", hot_key_information.LocationAndSize.WindowLocation.Y.ToString());
 
-                        w.WriteElementString("WindowSize_Width", value.LocationAndSize.WindowSize.Width.ToString());
-                        w.WriteElementString("WindowSize_Height", value.LocationAndSize.WindowSize.Height.ToString());
+                        w.WriteElementString("WindowSize_Width", hot_key_information.LocationAndSize.WindowSize.Width.ToString());
+                        w.WriteElementString("WindowSize_Height", hot_key_information.LocationAndSize.WindowSize.Height.ToString());
 
-                        w.WriteElementString("WindowXDecision", Enum.GetName(typeof(WindowXDecision), value.LocationAndSize.WindowXDecision));
-                        w.WriteElementString("WindowYDecision", Enum.GetName(typeof(WindowYDecision), value.LocationAndSize.WindowYDecision));
+                        w.WriteElementString("WindowXDecision", Enum.GetName(typeof(WindowXDecision), hot_key_information.LocationAndSize.WindowXDecision));
+                        w.WriteElementString("WindowYDecision", Enum.GetName(typeof(WindowYDecision), hot_key_information.LocationAndSize.WindowYDecision));
 
-                        w.WriteElementString("WindowWidthDecision", Enum.GetName(typeof(WindowWidthDecision), value.LocationAndSize.WindowWidthDecision));
-                        w.WriteElementString("WindowHeightDecision", Enum.GetName(typeof(WindowHeightDecision), value.LocationAndSize.WindowHeightDecision));
-                        w.WriteElementString("WindowXLocationValueType", Enum.GetName(typeof(LocationAndSizeValueType), value.LocationAndSize.WindowXLocationValueType));
-                        w.WriteElementString("WindowYLocationValueType", Enum.GetName(typeof(LocationAndSizeValueType), value.LocationAndSize.WindowYLocationValueType));
-                        w.WriteElementString("WindowWidthValueType", Enum.GetName(typeof(LocationAndSizeValueType), value.LocationAndSize.WindowWidthValueType));
-                        w.WriteElementString("WindowHeightValueType", Enum.GetName(typeof(LocationAndSizeValueType), value.LocationAndSize.WindowHeightValueType));
+                        w.WriteElementString("WindowWidthDecision", Enum.GetName(typeof(WindowWidthDecision), hot_key_information.LocationAndSize.WindowWidthDecision));
+                        w.WriteElementString("WindowHeightDecision", Enum.GetName(typeof(WindowHeightDecision), hot_key_information.LocationAndSize.WindowHeightDecision));
+                        w.WriteElementString("WindowXLocationValueType", Enum.GetName(typeof(LocationAndSizeValueType), hot_key_information.LocationAndSize.WindowXLocationValueType));
+                        w.WriteElementString("WindowYLocationValueType", Enum.GetName(typeof(LocationAndSizeValueType), hot_key_information.LocationAndSize.WindowYLocationValueType));
+                        w.WriteElementString("WindowWidthValueType", Enum.GetName(typeof(LocationAndSizeValueType), hot_key_information.LocationAndSize.WindowWidthValueType));
+                        w.WriteElementString("WindowHeightValueType", Enum.GetName(typeof(LocationAndSizeValueType), hot_key_information.LocationAndSize.WindowHeightValueType));
 
-                        w.WriteElementString("DisplayToUseAsStandard", Enum.GetName(typeof(DisplayToUseAsStandard), value.DisplayToUseAsStandard));
-                        w.WriteElementString("Display", value.LocationAndSize.Display);
+                        w.WriteElementString("DisplayToUseAsStandard", Enum.GetName(typeof(DisplayToUseAsStandard), hot_key_information.DisplayToUseAsStandard));
+                        w.WriteElementString("Display", hot_key_information.LocationAndSize.Display);
 
-                        w.WriteElementString("ClientArea", value.LocationAndSize.ClientArea.ToString());
+                        w.WriteElementString("ClientArea", hot_key_information.LocationAndSize.ClientArea.ToString());
 
-                        w.WriteElementString("WindowMoveAmount", value.WindowMoveAmount.ToString());
+                        w.WriteElementString("WindowMoveAmount", hot_key_information.WindowMoveAmount.ToString());
 
-                        w.WriteElementString("WindowResizeAmount", value.WindowResizeAmount.ToString());
+                        w.WriteElementString("WindowResizeAmount", hot_key_information.WindowResizeAmount.ToString());
 
-                        w.WriteElementString("Transparency", value.Transparency.ToString());
+                        w.WriteElementString("Transparency", hot_key_information.Transparency.ToString());
 
-                        w.WriteElementString("HotKeyValue_Alt", value.HotKeyValue.Alt.ToString());
-                        w.WriteElementString("HotKeyValue_Ctrl", value.HotKeyValue.Ctrl.ToString());
-                        w.WriteElementString("HotKeyValue_Shift", value.HotKeyValue.Shift.ToString());
-                        w.WriteElementString("HotKeyValue_Windows", value.HotKeyValue.Windows.ToString());
-                        w.WriteElementString("HotKeyValue_KeyCharacter", value.HotKeyValue.KeyCharacter.ToString());
+                        w.WriteElementString("HotKeyValue_Alt", hot_key_information.HotKeyValue.Alt.ToString());
+                        w.WriteElementString("HotKeyValue_Ctrl", hot_key_information.HotKeyValue.Ctrl.ToString());
+                        w.WriteElementString("HotKeyValue_Shift", hot_key_information.HotKeyValue.Shift.ToString());
+                        w.WriteElementString("HotKeyValue_Windows", hot_key_information.HotKeyValue.Windows.ToString());
+                        w.WriteElementString("HotKeyValue_KeyCharacter", hot_key_information.HotKeyValue.KeyCharacter.ToString());
 
                         w.WriteEndElement();
                     }
@@ -609,53 +609,53 @@ namespace RenneMex.Source
                                 xmlNode = node.SelectSingleNode("PIL");
                                 if (xmlNode != null)
                                 {
-                                    foreach (System.Xml.XmlNode node1 in xmlNode.SelectNodes("PI"))
+                                    foreach (System.Xml.XmlNode item_node in xmlNode.SelectNodes("PI"))
                                     {
                                         ProcessingItem processingItem = new ProcessingItem();
 
-                                        processingItem.ItemName = Processing.GetStringXml(node1, "ItemName", processingItem.ItemName);
+                                        processingItem.ItemName = Processing.GetStringXml(item_node, "ItemName", processingItem.ItemName);
 
-                                        Enum.TryParse<Forefront>(Processing.GetStringXml(node1, "FS", Enum.GetName(typeof(Forefront), processingItem.Forefront)), out processingItem.Forefront);
+                                        Enum.TryParse<Forefront>(Processing.GetStringXml(item_node, "FS", Enum.GetName(typeof(Forefront), processingItem.Forefront)), out processingItem.Forefront);
 
-                                        processingItem.SpecifyTransparency = Processing.GetBoolXml(node1, "Translucence", processingItem.SpecifyTransparency);
+                                        processingItem.SpecifyTransparency = Processing.GetBoolXml(item_node, "Translucence", processingItem.SpecifyTransparency);
 
-                                        processingItem.Transparency = Processing.GetIntXml(node1, "TV", processingItem.Transparency);
-
-
-                                        processingItem.HotKey.Alt = Processing.GetBoolXml(node1, "HK_Alt", processingItem.HotKey.Alt);
-                                        processingItem.HotKey.Ctrl = Processing.GetBoolXml(node1, "HK_Ctrl", processingItem.HotKey.Ctrl);
-                                        processingItem.HotKey.Shift = Processing.GetBoolXml(node1, "HK_Shift", processingItem.HotKey.Shift);
-                                        processingItem.HotKey.Windows = Processing.GetBoolXml(node1, "HotKey_Windows", processingItem.HotKey.Windows);
-
-                                        processingItem.HotKey.KeyCharacter = Processing.GetIntXml(node1, "HK_KC", processingItem.HotKey.KeyCharacter);
-
-                                        processingItem.WindowState = (TargetWindowState)Processing.GetIntXml(node1, "TWS", (int)processingItem.WindowState);
-
-                                        processingItem.ProcessOnlyWhenNormalWindow = Processing.GetBoolXml(node1, "NWOP", processingItem.ProcessOnlyWhenNormalWindow);
-
-                                        processingItem.LocationAndSize.Display = Processing.GetStringXml(node1, "Display", processingItem.LocationAndSize.Display);
-
-                                        processingItem.LocationAndSize.WindowLocation.X = Processing.GetFloatXml(node1, "X", processingItem.LocationAndSize.WindowLocation.X);
-                                        processingItem.LocationAndSize.WindowLocation.Y = Processing.GetFloatXml(node1, "Y", processingItem.LocationAndSize.WindowLocation.Y);
-
-                                        processingItem.LocationAndSize.WindowXDecision = (WindowXDecision)Processing.GetIntXml(node1, "XJudge", (int)processingItem.LocationAndSize.WindowXDecision);
-                                        processingItem.LocationAndSize.WindowYDecision = (WindowYDecision)Processing.GetIntXml(node1, "YJudge", (int)processingItem.LocationAndSize.WindowYDecision);
+                                        processingItem.Transparency = Processing.GetIntXml(item_node, "TV", processingItem.Transparency);
 
 
-                                        processingItem.LocationAndSize.WindowSize.Width = Processing.GetFloatXml(node1, "Width", processingItem.LocationAndSize.WindowSize.Width);
-                                        processingItem.LocationAndSize.WindowSize.Height = Processing.GetFloatXml(node1, "Height", processingItem.LocationAndSize.WindowSize.Height);
+                                        processingItem.HotKey.Alt = Processing.GetBoolXml(item_node, "HK_Alt", processingItem.HotKey.Alt);
+                                        processingItem.HotKey.Ctrl = Processing.GetBoolXml(item_node, "HK_Ctrl", processingItem.HotKey.Ctrl);
+                                        processingItem.HotKey.Shift = Processing.GetBoolXml(item_node, "HK_Shift", processingItem.HotKey.Shift);
+                                        processingItem.HotKey.Windows = Processing.GetBoolXml(item_node, "HotKey_Windows", processingItem.HotKey.Windows);
 
-                                        processingItem.LocationAndSize.WindowWidthDecision = (WindowWidthDecision)Processing.GetIntXml(node1, "WJudge", (int)processingItem.LocationAndSize.WindowWidthDecision);
-                                        processingItem.LocationAndSize.WindowHeightDecision = (WindowHeightDecision)Processing.GetIntXml(node1, "HJudge", (int)processingItem.LocationAndSize.WindowHeightDecision);
+                                        processingItem.HotKey.KeyCharacter = Processing.GetIntXml(item_node, "HK_KC", processingItem.HotKey.KeyCharacter);
 
-                                        processingItem.LocationAndSize.WindowXLocationValueType = (LocationAndSizeValueType)Processing.GetIntXml(node1, "XSV", (int)processingItem.LocationAndSize.WindowXLocationValueType);
-                                        processingItem.LocationAndSize.WindowYLocationValueType = (LocationAndSizeValueType)Processing.GetIntXml(node1, "YSV", (int)processingItem.LocationAndSize.WindowYLocationValueType);
-                                        processingItem.LocationAndSize.WindowWidthValueType = (LocationAndSizeValueType)Processing.GetIntXml(node1, "WSV", (int)processingItem.LocationAndSize.WindowWidthValueType);
-                                        processingItem.LocationAndSize.WindowHeightValueType = (LocationAndSizeValueType)Processing.GetIntXml(node1, "HSV", (int)processingItem.LocationAndSize.WindowHeightValueType);
+                                        processingItem.WindowState = (TargetWindowState)Processing.GetIntXml(item_node, "TWS", (int)processingItem.WindowState);
 
-                                        processingItem.LocationAndSize.ClientArea = Processing.GetBoolXml(node1, "ClientArea", processingItem.LocationAndSize.ClientArea);
+                                        processingItem.ProcessOnlyWhenNormalWindow = Processing.GetBoolXml(item_node, "NWOP", processingItem.ProcessOnlyWhenNormalWindow);
 
-                                        processingItem.ActiveState = Processing.GetBoolXml(node1, "AS", processingItem.ActiveState);
+                                        processingItem.LocationAndSize.Display = Processing.GetStringXml(item_node, "Display", processingItem.LocationAndSize.Display);
+
+                                        processingItem.LocationAndSize.WindowLocation.X = Processing.GetFloatXml(item_node, "X", processingItem.LocationAndSize.WindowLocation.X);
+                                        processingItem.LocationAndSize.WindowLocation.Y = Processing.GetFloatXml(item_node, "Y", processingItem.LocationAndSize.WindowLocation.Y);
+
+                                        processingItem.LocationAndSize.WindowXDecision = (WindowXDecision)Processing.GetIntXml(item_node, "XJudge", (int)processingItem.LocationAndSize.WindowXDecision);
+                                        processingItem.LocationAndSize.WindowYDecision = (WindowYDecision)Processing.GetIntXml(item_node, "YJudge", (int)processingItem.LocationAndSize.WindowYDecision);
+
+
+                                        processingItem.LocationAndSize.WindowSize.Width = Processing.GetFloatXml(item_node, "Width", processingItem.LocationAndSize.WindowSize.Width);
+                                        processingItem.LocationAndSize.WindowSize.Height = Processing.GetFloatXml(item_node, "Height", processingItem.LocationAndSize.WindowSize.Height);
+
+                                        processingItem.LocationAndSize.WindowWidthDecision = (WindowWidthDecision)Processing.GetIntXml(item_node, "WJudge", (int)processingItem.LocationAndSize.WindowWidthDecision);
+                                        processingItem.LocationAndSize.WindowHeightDecision = (WindowHeightDecision)Processing.GetIntXml(item_node, "HJudge", (int)processingItem.LocationAndSize.WindowHeightDecision);
+
+                                        processingItem.LocationAndSize.WindowXLocationValueType = (LocationAndSizeValueType)Processing.GetIntXml(item_node, "XSV", (int)processingItem.LocationAndSize.WindowXLocationValueType);
+                                        processingItem.LocationAndSize.WindowYLocationValueType = (LocationAndSizeValueType)Processing.GetIntXml(item_node, "YSV", (int)processingItem.LocationAndSize.WindowYLocationValueType);
+                                        processingItem.LocationAndSize.WindowWidthValueType = (LocationAndSizeValueType)Processing.GetIntXml(item_node, "WSV", (int)processingItem.LocationAndSize.WindowWidthValueType);
+                                        processingItem.LocationAndSize.WindowHeightValueType = (LocationAndSizeValueType)Processing.GetIntXml(item_node, "HSV", (int)processingItem.LocationAndSize.WindowHeightValueType);
+
+                                        processingItem.LocationAndSize.ClientArea = Processing.GetBoolXml(item_node, "ClientArea", processingItem.LocationAndSize.ClientArea);
+
+                                        processingItem.ActiveState = Processing.GetBoolXml(item_node, "AS", processingItem.ActiveState);
 
 
                                         // 指定ウィンドウ情報へ
@@ -873,54 +873,54 @@ namespace RenneMex.Source
                                 xmlNode = node.SelectSingleNode("ProcessingItemList");
                                 if (xmlNode != null)
                                 {
-                                    foreach (System.Xml.XmlNode node1 in xmlNode.SelectNodes("ProcessingItem"))
+                                    foreach (System.Xml.XmlNode item_node in xmlNode.SelectNodes("ProcessingItem"))
                                     {
                                         ProcessingItem processingItem = new ProcessingItem();
 
-                                        processingItem.ItemName = Processing.GetStringXml(node1, "ItemName", processingItem.ItemName);
+                                        processingItem.ItemName = Processing.GetStringXml(item_node, "ItemName", processingItem.ItemName);
 
-                                        Enum.TryParse<Forefront>(Processing.GetStringXml(node1, "Forefront", Enum.GetName(typeof(Forefront), processingItem.Forefront)), out processingItem.Forefront);
+                                        Enum.TryParse<Forefront>(Processing.GetStringXml(item_node, "Forefront", Enum.GetName(typeof(Forefront), processingItem.Forefront)), out processingItem.Forefront);
 
-                                        processingItem.SpecifyTransparency = Processing.GetBoolXml(node1, "SpecifyTransparency", processingItem.SpecifyTransparency);
+                                        processingItem.SpecifyTransparency = Processing.GetBoolXml(item_node, "SpecifyTransparency", processingItem.SpecifyTransparency);
 
-                                        processingItem.Transparency = Processing.GetIntXml(node1, "Transparency", processingItem.Transparency);
-
-
-                                        processingItem.HotKey.Alt = Processing.GetBoolXml(node1, "HotKey_Alt", processingItem.HotKey.Alt);
-                                        processingItem.HotKey.Ctrl = Processing.GetBoolXml(node1, "HotKey_Ctrl", processingItem.HotKey.Ctrl);
-                                        processingItem.HotKey.Shift = Processing.GetBoolXml(node1, "HotKey_Shift", processingItem.HotKey.Shift);
-                                        processingItem.HotKey.Windows = Processing.GetBoolXml(node1, "HotKey_Windows", processingItem.HotKey.Windows);
-
-                                        processingItem.HotKey.KeyCharacter = Processing.GetIntXml(node1, "HotKey_KeyCharacter", processingItem.HotKey.KeyCharacter);
-
-                                        Enum.TryParse<TargetWindowState>(Processing.GetStringXml(node1, "WindowState", Enum.GetName(typeof(TargetWindowState), processingItem.WindowState)), out processingItem.WindowState);
-
-                                        processingItem.ProcessOnlyWhenNormalWindow = Processing.GetBoolXml(node1, "ProcessOnlyWhenNormalWindow", processingItem.ProcessOnlyWhenNormalWindow);
-
-                                        processingItem.LocationAndSize.Display = Processing.GetStringXml(node1, "Display", processingItem.LocationAndSize.Display);
-
-                                        processingItem.LocationAndSize.WindowLocation.X = Processing.GetFloatXml(node1, "WindowLocation_X", processingItem.LocationAndSize.WindowLocation.X);
-                                        processingItem.LocationAndSize.WindowLocation.Y = Processing.GetFloatXml(node1, "WindowLocation_Y", processingItem.LocationAndSize.WindowLocation.Y);
-
-                                        Enum.TryParse<WindowXDecision>(Processing.GetStringXml(node1, "WindowXDecision", Enum.GetName(typeof(WindowXDecision), processingItem.LocationAndSize.WindowXDecision)), out processingItem.LocationAndSize.WindowXDecision);
-
-                                        Enum.TryParse<WindowYDecision>(Processing.GetStringXml(node1, "WindowYDecision", Enum.GetName(typeof(WindowYDecision), processingItem.LocationAndSize.WindowYDecision)), out processingItem.LocationAndSize.WindowYDecision);
+                                        processingItem.Transparency = Processing.GetIntXml(item_node, "Transparency", processingItem.Transparency);
 
 
-                                        processingItem.LocationAndSize.WindowSize.Width = Processing.GetFloatXml(node1, "WindowSize_Width", processingItem.LocationAndSize.WindowSize.Width);
-                                        processingItem.LocationAndSize.WindowSize.Height = Processing.GetFloatXml(node1, "WindowSize_Height", processingItem.LocationAndSize.WindowSize.Height);
+                                        processingItem.HotKey.Alt = Processing.GetBoolXml(item_node, "HotKey_Alt", processingItem.HotKey.Alt);
+                                        processingItem.HotKey.Ctrl = Processing.GetBoolXml(item_node, "HotKey_Ctrl", processingItem.HotKey.Ctrl);
+                                        processingItem.HotKey.Shift = Processing.GetBoolXml(item_node, "HotKey_Shift", processingItem.HotKey.Shift);
+                                        processingItem.HotKey.Windows = Processing.GetBoolXml(item_node, "HotKey_Windows", processingItem.HotKey.Windows);
 
-                                        Enum.TryParse<WindowWidthDecision>(Processing.GetStringXml(node1, "WindowWidthDecision", Enum.GetName(typeof(WindowWidthDecision), processingItem.LocationAndSize.WindowWidthDecision)), out processingItem.LocationAndSize.WindowWidthDecision);
-                                        Enum.TryParse<WindowHeightDecision>(Processing.GetStringXml(node1, "WindowHeightDecision", Enum.GetName(typeof(WindowHeightDecision), processingItem.LocationAndSize.WindowHeightDecision)), out processingItem.LocationAndSize.WindowHeightDecision);
+                                        processingItem.HotKey.KeyCharacter = Processing.GetIntXml(item_node, "HotKey_KeyCharacter", processingItem.HotKey.KeyCharacter);
 
-                                        Enum.TryParse<LocationAndSizeValueType>(Processing.GetStringXml(node1, "WindowXLocationValueType", Enum.GetName(typeof(LocationAndSizeValueType), processingItem.LocationAndSize.WindowXLocationValueType)), out processingItem.LocationAndSize.WindowXLocationValueType);
-                                        Enum.TryParse<LocationAndSizeValueType>(Processing.GetStringXml(node1, "WindowYLocationValueType", Enum.GetName(typeof(LocationAndSizeValueType), processingItem.LocationAndSize.WindowYLocationValueType)), out processingItem.LocationAndSize.WindowYLocationValueType);
-                                        Enum.TryParse<LocationAndSizeValueType>(Processing.GetStringXml(node1, "WindowWidthValueType", Enum.GetName(typeof(LocationAndSizeValueType), processingItem.LocationAndSize.WindowWidthValueType)), out processingItem.LocationAndSize.WindowWidthValueType);
-                                        Enum.TryParse<LocationAndSizeValueType>(Processing.GetStringXml(node1, "WindowHeightValueType", Enum.GetName(typeof(LocationAndSizeValueType), processingItem.LocationAndSize.WindowHeightValueType)), out processingItem.LocationAndSize.WindowHeightValueType);
+                                        Enum.TryParse<TargetWindowState>(Processing.GetStringXml(item_node, "WindowState", Enum.GetName(typeof(TargetWindowState), processingItem.WindowState)), out processingItem.WindowState);
 
-                                        processingItem.LocationAndSize.ClientArea = Processing.GetBoolXml(node1, "ClientArea", processingItem.LocationAndSize.ClientArea);
+                                        processingItem.ProcessOnlyWhenNormalWindow = Processing.GetBoolXml(item_node, "ProcessOnlyWhenNormalWindow", processingItem.ProcessOnlyWhenNormalWindow);
 
-                                        processingItem.ActiveState = Processing.GetBoolXml(node1, "ActiveState", processingItem.ActiveState);
+                                        processingItem.LocationAndSize.Display = Processing.GetStringXml(item_node, "Display", processingItem.LocationAndSize.Display);
+
+                                        processingItem.LocationAndSize.WindowLocation.X = Processing.GetFloatXml(item_node, "WindowLocation_X", processingItem.LocationAndSize.WindowLocation.X);
+                                        processingItem.LocationAndSize.WindowLocation.Y = Processing.GetFloatXml(item_node, "WindowLocation_Y", processingItem.LocationAndSize.WindowLocation.Y);
+
+                                        Enum.TryParse<WindowXDecision>(Processing.GetStringXml(item_node, "WindowXDecision", Enum.GetName(typeof(WindowXDecision), processingItem.LocationAndSize.WindowXDecision)), out processingItem.LocationAndSize.WindowXDecision);
+
+                                        Enum.TryParse<WindowYDecision>(Processing.GetStringXml(item_node, "WindowYDecision", Enum.GetName(typeof(WindowYDecision), processingItem.LocationAndSize.WindowYDecision)), out processingItem.LocationAndSize.WindowYDecision);
+
+
+                                        processingItem.LocationAndSize.WindowSize.Width = Processing.GetFloatXml(item_node, "WindowSize_Width", processingItem.LocationAndSize.WindowSize.Width);
+                                        processingItem.LocationAndSize.WindowSize.Height = Processing.GetFloatXml(item_node, "WindowSize_Height", processingItem.LocationAndSize.WindowSize.Height);
+
+                                        Enum.TryParse<WindowWidthDecision>(Processing.GetStringXml(item_node, "WindowWidthDecision", Enum.GetName(typeof(WindowWidthDecision), processingItem.LocationAndSize.WindowWidthDecision)), out processingItem.LocationAndSize.WindowWidthDecision);
+                                        Enum.TryParse<WindowHeightDecision>(Processing.GetStringXml(item_node, "WindowHeightDecision", Enum.GetName(typeof(WindowHeightDecision), processingItem.LocationAndSize.WindowHeightDecision)), out processingItem.LocationAndSize.WindowHeightDecision);
+
+                                        Enum.TryParse<LocationAndSizeValueType>(Processing.GetStringXml(item_node, "WindowXLocationValueType", Enum.GetName(typeof(LocationAndSizeValueType), processingItem.LocationAndSize.WindowXLocationValueType)), out processingItem.LocationAndSize.WindowXLocationValueType);
+                                        Enum.TryParse<LocationAndSizeValueType>(Processing.GetStringXml(item_node, "WindowYLocationValueType", Enum.GetName(typeof(LocationAndSizeValueType), processingItem.LocationAndSize.WindowYLocationValueType)), out processingItem.LocationAndSize.WindowYLocationValueType);
+                                        Enum.TryParse<LocationAndSizeValueType>(Processing.GetStringXml(item_node, "WindowWidthValueType", Enum.GetName(typeof(LocationAndSizeValueType), processingItem.LocationAndSize.WindowWidthValueType)), out processingItem.LocationAndSize.WindowWidthValueType);
+                                        Enum.TryParse<LocationAndSizeValueType>(Processing.GetStringXml(item_node, "WindowHeightValueType", Enum.GetName(typeof(LocationAndSizeValueType), processingItem.LocationAndSize.WindowHeightValueType)), out processingItem.LocationAndSize.WindowHeightValueType);
+
+                                        processingItem.LocationAndSize.ClientArea = Processing.GetBoolXml(item_node, "ClientArea", processingItem.LocationAndSize.ClientArea);
+
+                                        processingItem.ActiveState = Processing.GetBoolXml(item_node, "ActiveState", processingItem.ActiveState);
 
 
                                         // 指定ウィンドウ情報へ
@@ -931,12 +931,12 @@ namespace RenneMex.Source
                                 xmlNode = node.SelectSingleNode("DoNotProcessSizeList");
                                 if (xmlNode != null)
                                 {
-                                    foreach (System.Xml.XmlNode node1 in xmlNode.SelectNodes("DoNotProcessSize"))
+                                    foreach (System.Xml.XmlNode item_node in xmlNode.SelectNodes("DoNotProcessSize"))
                                     {
                                         System.Windows.Size size = new System.Windows.Size();
 
-                                        size.Width = Processing.GetDoubleXml(node1, "Width", size.Width);
-                                        size.Height = Processing.GetDoubleXml(node1, "Height", size.Height);
+                                        size.Width = Processing.GetDoubleXml(item_node, "Width", size.Width);
+                                        size.Height = Processing.GetDoubleXml(item_node, "Height", size.Height);
 
                                         processingInformationSpecifiedWindow.DoNotProcessSize.Add(size);
                                     }
@@ -945,9 +945,9 @@ namespace RenneMex.Source
                                 xmlNode = node.SelectSingleNode("TitleNameNotIncludeList");
                                 if (xmlNode != null)
                                 {
-                                    foreach (System.Xml.XmlNode node1 in xmlNode.SelectNodes("TitleNameNotInclude"))
+                                    foreach (System.Xml.XmlNode item_node in xmlNode.SelectNodes("TitleNameNotInclude"))
                                     {
-                                        processingInformationSpecifiedWindow.TitleNameNotInclude.Add(Processing.GetStringXml(node1, "String", ""));
+                                        processingInformationSpecifiedWindow.TitleNameNotInclude.Add(Processing.GetStringXml(item_node, "String", ""));
                                     }
                                 }
 
@@ -1158,54 +1158,54 @@ namespace RenneMex.Source
                                 xmlNode = node.SelectSingleNode("ProcessingItemList");
                                 if (xmlNode != null)
                                 {
-                                    foreach (System.Xml.XmlNode node1 in xmlNode.SelectNodes("ProcessingItem"))
+                                    foreach (System.Xml.XmlNode item_node in xmlNode.SelectNodes("ProcessingItem"))
                                     {
                                         ProcessingItem processingItem = new ProcessingItem();
 
-                                        processingItem.ItemName = Processing.GetStringXml(node1, "ItemName", processingItem.ItemName);
+                                        processingItem.ItemName = Processing.GetStringXml(item_node, "ItemName", processingItem.ItemName);
 
-                                        Enum.TryParse<Forefront>(Processing.GetStringXml(node1, "Forefront", Enum.GetName(typeof(Forefront), processingItem.Forefront)), out processingItem.Forefront);
+                                        Enum.TryParse<Forefront>(Processing.GetStringXml(item_node, "Forefront", Enum.GetName(typeof(Forefront), processingItem.Forefront)), out processingItem.Forefront);
 
-                                        processingItem.SpecifyTransparency = Processing.GetBoolXml(node1, "SpecifyTransparency", processingItem.SpecifyTransparency);
+                                        processingItem.SpecifyTransparency = Processing.GetBoolXml(item_node, "SpecifyTransparency", processingItem.SpecifyTransparency);
 
-                                        processingItem.Transparency = Processing.GetIntXml(node1, "Transparency", processingItem.Transparency);
-
-
-                                        processingItem.HotKey.Alt = Processing.GetBoolXml(node1, "HotKey_Alt", processingItem.HotKey.Alt);
-                                        processingItem.HotKey.Ctrl = Processing.GetBoolXml(node1, "HotKey_Ctrl", processingItem.HotKey.Ctrl);
-                                        processingItem.HotKey.Shift = Processing.GetBoolXml(node1, "HotKey_Shift", processingItem.HotKey.Shift);
-                                        processingItem.HotKey.Windows = Processing.GetBoolXml(node1, "HotKey_Windows", processingItem.HotKey.Windows);
-
-                                        processingItem.HotKey.KeyCharacter = Processing.GetIntXml(node1, "HotKey_KeyCharacter", processingItem.HotKey.KeyCharacter);
-
-                                        Enum.TryParse<TargetWindowState>(Processing.GetStringXml(node1, "WindowState", Enum.GetName(typeof(TargetWindowState), processingItem.WindowState)), out processingItem.WindowState);
-
-                                        processingItem.ProcessOnlyWhenNormalWindow = Processing.GetBoolXml(node1, "ProcessOnlyWhenNormalWindow", processingItem.ProcessOnlyWhenNormalWindow);
-
-                                        processingItem.LocationAndSize.Display = Processing.GetStringXml(node1, "Display", processingItem.LocationAndSize.Display);
-
-                                        processingItem.LocationAndSize.WindowLocation.X = Processing.GetFloatXml(node1, "WindowLocation_X", processingItem.LocationAndSize.WindowLocation.X);
-                                        processingItem.LocationAndSize.WindowLocation.Y = Processing.GetFloatXml(node1, "WindowLocation_Y", processingItem.LocationAndSize.WindowLocation.Y);
-
-                                        Enum.TryParse<WindowXDecision>(Processing.GetStringXml(node1, "WindowXDecision", Enum.GetName(typeof(WindowXDecision), processingItem.LocationAndSize.WindowXDecision)), out processingItem.LocationAndSize.WindowXDecision);
-
-                                        Enum.TryParse<WindowYDecision>(Processing.GetStringXml(node1, "WindowYDecision", Enum.GetName(typeof(WindowYDecision), processingItem.LocationAndSize.WindowYDecision)), out processingItem.LocationAndSize.WindowYDecision);
+                                        processingItem.Transparency = Processing.GetIntXml(item_node, "Transparency", processingItem.Transparency);
 
 
-                                        processingItem.LocationAndSize.WindowSize.Width = Processing.GetFloatXml(node1, "WindowSize_Width", processingItem.LocationAndSize.WindowSize.Width);
-                                        processingItem.LocationAndSize.WindowSize.Height = Processing.GetFloatXml(node1, "WindowSize_Height", processingItem.LocationAndSize.WindowSize.Height);
+                                        processingItem.HotKey.Alt = Processing.GetBoolXml(item_node, "HotKey_Alt", processingItem.HotKey.Alt);
+                                        processingItem.HotKey.Ctrl = Processing.GetBoolXml(item_node, "HotKey_Ctrl", processingItem.HotKey.Ctrl);
+                                        processingItem.HotKey.Shift = Processing.GetBoolXml(item_node, "HotKey_Shift", processingItem.HotKey.Shift);
+                                        processingItem.HotKey.Windows = Processing.GetBoolXml(item_node, "HotKey_Windows", processingItem.HotKey.Windows);
 
-                                        Enum.TryParse<WindowWidthDecision>(Processing.GetStringXml(node1, "WindowWidthDecision", Enum.GetName(typeof(WindowWidthDecision), processingItem.LocationAndSize.WindowWidthDecision)), out processingItem.LocationAndSize.WindowWidthDecision);
-                                        Enum.TryParse<WindowHeightDecision>(Processing.GetStringXml(node1, "WindowHeightDecision", Enum.GetName(typeof(WindowHeightDecision), processingItem.LocationAndSize.WindowHeightDecision)), out processingItem.LocationAndSize.WindowHeightDecision);
+                                        processingItem.HotKey.KeyCharacter = Processing.GetIntXml(item_node, "HotKey_KeyCharacter", processingItem.HotKey.KeyCharacter);
 
-                                        Enum.TryParse<LocationAndSizeValueType>(Processing.GetStringXml(node1, "WindowXLocationValueType", Enum.GetName(typeof(LocationAndSizeValueType), processingItem.LocationAndSize.WindowXLocationValueType)), out processingItem.LocationAndSize.WindowXLocationValueType);
-                                        Enum.TryParse<LocationAndSizeValueType>(Processing.GetStringXml(node1, "WindowYLocationValueType", Enum.GetName(typeof(LocationAndSizeValueType), processingItem.LocationAndSize.WindowYLocationValueType)), out processingItem.LocationAndSize.WindowYLocationValueType);
-                                        Enum.TryParse<LocationAndSizeValueType>(Processing.GetStringXml(node1, "WindowWidthValueType", Enum.GetName(typeof(LocationAndSizeValueType), processingItem.LocationAndSize.WindowWidthValueType)), out processingItem.LocationAndSize.WindowWidthValueType);
-                                        Enum.TryParse<LocationAndSizeValueType>(Processing.GetStringXml(node1, "WindowHeightValueType", Enum.GetName(typeof(LocationAndSizeValueType), processingItem.LocationAndSize.WindowHeightValueType)), out processingItem.LocationAndSize.WindowHeightValueType);
+                                        Enum.TryParse<TargetWindowState>(Processing.GetStringXml(item_node, "WindowState", Enum.GetName(typeof(TargetWindowState), processingItem.WindowState)), out processingItem.WindowState);
 
-                                        processingItem.LocationAndSize.ClientArea = Processing.GetBoolXml(node1, "ClientArea", processingItem.LocationAndSize.ClientArea);
+                                        processingItem.ProcessOnlyWhenNormalWindow = Processing.GetBoolXml(item_node, "ProcessOnlyWhenNormalWindow", processingItem.ProcessOnlyWhenNormalWindow);
 
-                                        processingItem.ActiveState = Processing.GetBoolXml(node1, "ActiveState", processingItem.ActiveState);
+                                        processingItem.LocationAndSize.Display = Processing.GetStringXml(item_node, "Display", processingItem.LocationAndSize.Display);
+
+                                        processingItem.LocationAndSize.WindowLocation.X = Processing.GetFloatXml(item_node, "WindowLocation_X", processingItem.LocationAndSize.WindowLocation.X);
+                                        processingItem.LocationAndSize.WindowLocation.Y = Processing.GetFloatXml(item_node, "WindowLocation_Y", processingItem.LocationAndSize.WindowLocation.Y);
+
+                                        Enum.TryParse<WindowXDecision>(Processing.GetStringXml(item_node, "WindowXDecision", Enum.GetName(typeof(WindowXDecision), processingItem.LocationAndSize.WindowXDecision)), out processingItem.LocationAndSize.WindowXDecision);
+
+                                        Enum.TryParse<WindowYDecision>(Processing.GetStringXml(item_node, "WindowYDecision", Enum.GetName(typeof(WindowYDecision), processingItem.LocationAndSize.WindowYDecision)), out processingItem.LocationAndSize.WindowYDecision);
+
+
+                                        processingItem.LocationAndSize.WindowSize.Width = Processing.GetFloatXml(item_node, "WindowSize_Width", processingItem.LocationAndSize.WindowSize.Width);
+                                        processingItem.LocationAndSize.WindowSize.Height = Processing.GetFloatXml(item_node, "WindowSize_Height", processingItem.LocationAndSize.WindowSize.Height);
+
+                                        Enum.TryParse<WindowWidthDecision>(Processing.GetStringXml(item_node, "WindowWidthDecision", Enum.GetName(typeof(WindowWidthDecision), processingItem.LocationAndSize.WindowWidthDecision)), out processingItem.LocationAndSize.WindowWidthDecision);
+                                        Enum.TryParse<WindowHeightDecision>(Processing.GetStringXml(item_node, "WindowHeightDecision", Enum.GetName(typeof(WindowHeightDecision), processingItem.LocationAndSize.WindowHeightDecision)), out processingItem.LocationAndSize.WindowHeightDecision);
+
+                                        Enum.TryParse<LocationAndSizeValueType>(Processing.GetStringXml(item_node, "WindowXLocationValueType", Enum.GetName(typeof(LocationAndSizeValueType), processingItem.LocationAndSize.WindowXLocationValueType)), out processingItem.LocationAndSize.WindowXLocationValueType);
+                                        Enum.TryParse<LocationAndSizeValueType>(Processing.GetStringXml(item_node, "WindowYLocationValueType", Enum.GetName(typeof(LocationAndSizeValueType), processingItem.LocationAndSize.WindowYLocationValueType)), out processingItem.LocationAndSize.WindowYLocationValueType);
+                                        Enum.TryParse<LocationAndSizeValueType>(Processing.GetStringXml(item_node, "WindowWidthValueType", Enum.GetName(typeof(LocationAndSizeValueType), processingItem.LocationAndSize.WindowWidthValueType)), out processingItem.LocationAndSize.WindowWidthValueType);
+                                        Enum.TryParse<LocationAndSizeValueType>(Processing.GetStringXml(item_node, "WindowHeightValueType", Enum.GetName(typeof(LocationAndSizeValueType), processingItem.LocationAndSize.WindowHeightValueType)), out processingItem.LocationAndSize.WindowHeightValueType);
+
+                                        processingItem.LocationAndSize.ClientArea = Processing.GetBoolXml(item_node, "ClientArea", processingItem.LocationAndSize.ClientArea);
+
+                                        processingItem.ActiveState = Processing.GetBoolXml(item_node, "ActiveState", processingItem.ActiveState);
 
 
                                         // 指定ウィンドウ情報へ
@@ -1216,12 +1216,12 @@ namespace RenneMex.Source
                                 xmlNode = node.SelectSingleNode("DoNotProcessSizeList");
                                 if (xmlNode != null)
                                 {
-                                    foreach (System.Xml.XmlNode node1 in xmlNode.SelectNodes("DoNotProcessSize"))
+                                    foreach (System.Xml.XmlNode item_node in xmlNode.SelectNodes("DoNotProcessSize"))
                                     {
                                         System.Windows.Size size = new System.Windows.Size();
 
-                                        size.Width = Processing.GetDoubleXml(node1, "Width", size.Width);
-                                        size.Height = Processing.GetDoubleXml(node1, "Height", size.Height);
+                                        size.Width = Processing.GetDoubleXml(item_node, "Width", size.Width);
+                                        size.Height = Processing.GetDoubleXml(item_node, "Height", size.Height);
 
                                         processingInformationSpecifiedWindow.DoNotProcessSize.Add(size);
                                     }
@@ -1230,9 +1230,9 @@ namespace RenneMex.Source
                                 xmlNode = node.SelectSingleNode("TitleNameNotIncludeList");
                                 if (xmlNode != null)
                                 {
-                                    foreach (System.Xml.XmlNode node1 in xmlNode.SelectNodes("TitleNameNotInclude"))
+                                    foreach (System.Xml.XmlNode item_node in xmlNode.SelectNodes("TitleNameNotInclude"))
                                     {
-                                        processingInformationSpecifiedWindow.TitleNameNotInclude.Add(Processing.GetStringXml(node1, "String", ""));
+                                        processingInformationSpecifiedWindow.TitleNameNotInclude.Add(Processing.GetStringXml(item_node, "String", ""));
                                     }
                                 }
 

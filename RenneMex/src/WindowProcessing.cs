@@ -243,7 +243,7 @@ namespace RenneMex.Source
             this.ApplicationData.ProcessingEvent -= new ApplicationData.ProcessingEventHandler(ApplicationData_ProcessingEvent);
 
             // ホットキー登録解除
-            HotKeyProcessing.UnregisterHotKey(this.ApplicationData);
+            HotKeyProcessing.UnregisterAllHotKeys(this.ApplicationData);
 
             // 指定したウインドウの処理終了
             if (this.SpecifiedWindowProcessing != null)
@@ -346,7 +346,7 @@ namespace RenneMex.Source
                 if (this.TimerFullScreen == null)
                 {
                     this.TimerFullScreen = new DispatcherTimer();
-                    this.TimerFullScreen.Interval = new TimeSpan(0, 0, Common.TimerFullScreenStopMinute);
+                    this.TimerFullScreen.Interval = new TimeSpan(0, 0, Common.TimerFullScreenStopSecond);
                     this.TimerFullScreen.Tick += new EventHandler(TimerFullScreen_Tick);
                     this.TimerFullScreen.Start();
                 }
@@ -408,7 +408,7 @@ namespace RenneMex.Source
                 }
 
                 // ホットキー登録解除
-                HotKeyProcessing.UnregisterHotKey(this.ApplicationData);
+                HotKeyProcessing.UnregisterAllHotKeys(this.ApplicationData);
             }
             else
             {
