@@ -1,7 +1,4 @@
-using EvbeRix.FEHotKeyWPF;
 using System;
-using System.Runtime.CompilerServices;
-using System.Windows;
 
 namespace RenneMex.Source
 {

@@ -1,11 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
-using System.Text;
-using System.Windows;
 using System.Xml;
-using EvbeRix.FEWindowSelectionFrame;
-using RenneMex_TaskScheduler;
 
 namespace RenneMex.Source
 {

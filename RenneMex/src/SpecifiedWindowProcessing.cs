@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Text;
 using System.Threading.Tasks;
-using System.Windows;
 using System.Windows.Threading;
 using Forms = System.Windows.Forms;
 

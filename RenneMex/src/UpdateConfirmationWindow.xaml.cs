@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Net;
 using System.Text;
 using System.Windows;
-using System.Windows.Controls;
 
 namespace RenneMex.Source
 {

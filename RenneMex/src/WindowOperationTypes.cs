@@ -1,7 +1,5 @@
 using System.Runtime.InteropServices;
-using System.Windows;
 using System.Xml.Serialization;
-using Microsoft.Win32;
 
 namespace RenneMex.Source
 {

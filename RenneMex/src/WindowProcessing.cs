@@ -1,8 +1,5 @@
 using System;
-using System.Windows.Automation;
-using System.Windows.Interop;
 using System.Windows.Threading;
-using System.Xml.Serialization;
 
 namespace RenneMex.Source
 {
