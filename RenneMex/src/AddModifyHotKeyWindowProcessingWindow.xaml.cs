@@ -322,7 +322,7 @@ namespace RenneMex.Source {
 			SettingAddOrModifyButtonEnabledState();
 
 			// ウィンドウが閉じられた時のコールバック関数を登録
-			Closed += new EventHandler(HotKeyWindowProcessingAddModifyWindow_Closed);
+			Closed += new EventHandler(AddModifyHotKeyWindowProcessingWindow_Closed);
 
 			// 名前を入力する度に発生するコールバック関数を登録
 			TextBoxRegisteredName.TextChanged += new TextChangedEventHandler(TextBoxRegisteredName_TextChanged);
@@ -378,7 +378,7 @@ namespace RenneMex.Source {
 		/// </summary>
 		/// <param name="sender">イベント発生オブジェクト</param>
 		/// <param name="e">イベント</param>
-		private void HotKeyWindowProcessingAddModifyWindow_Closed(object sender, EventArgs e) {
+		private void AddModifyHotKeyWindowProcessingWindow_Closed(object sender, EventArgs e) {
 			try {
 				ApplicationData.Setting.HotKeyAddModifyWindowSize.Height = (int)Height;
 			} catch { }

@@ -341,7 +341,7 @@ namespace RenneMex.Source
 
             // Event
             Loaded += AddModifyWindowSpecifiedWindow_Loaded;
-            Closed += SpecifiedWindowAddModifyWindow_Closed;
+            Closed += AddModifyWindowSpecifiedWindow_Closed;
             ButtonGetWindowInformation.Click += ButtonGetWindowInformation_Click;
             ButtonHoldDownMouseCursorMoveToSelectWindow.PreviewMouseDown += ButtonHoldDownMouseCursorMoveToSelectWindow_PreviewMouseDown;
             ButtonGetItemWindowInformationOnly.Click += ButtonGetItemWindowInformationOnly_Click;
@@ -398,7 +398,7 @@ namespace RenneMex.Source
             }
         }
 
-        private void SpecifiedWindowAddModifyWindow_Closed(object? sender, EventArgs e)
+        private void AddModifyWindowSpecifiedWindow_Closed(object? sender, EventArgs e)
         {
             try
             {
