@@ -1251,7 +1251,7 @@ namespace RenneMex.Source
                     {
                         if (ProcessingInformationSpecifiedWindow.ProcessingItem[j].ItemName == item.ItemName + " - " + ApplicationData.Language.LanguageWindow.Copy + " " + count.ToString())
                         {
-                            j = 0;
+                            j = -1;
                             count++;
                         }
                     }
@@ -1553,7 +1553,7 @@ namespace RenneMex.Source
                     {
                         foreach (ProcessingItem item in ProcessingInformationSpecifiedWindow.ProcessingItem)
                         {
-                            if (item.LocationAndSize.Display == add_item.LocationAndSize.Display)
+                            if (item.ActiveState && item.LocationAndSize.Display == add_item.LocationAndSize.Display)
                             {
                                 add_item.ActiveState = false;
                                 break;
@@ -2145,7 +2145,7 @@ namespace RenneMex.Source
                 if (CheckBoxFileName.IsChecked == true)
                 {
                     _ = NativeMethods.GetWindowThreadProcessId(hwnd, out int id);
-                    Process p = Process.GetProcessById(id);
+                    using Process p = Process.GetProcessById(id);
 
                     string matching_condition = (string)((ComboBoxItem)ComboBoxFileNameMatchingCondition.SelectedItem).Content;
                     if (matching_condition == ApplicationData.Language.LanguageWindow.IncludePath)

@@ -84,9 +84,7 @@ namespace RenneMex.Source
 
             if (fsModifiers != 0 || hotkey_information.KeyCharacter != 0)
             {
-                result = true;
-
-                NativeMethods.RegisterHotKey(hwnd, hotkey_number, fsModifiers, (uint)hotkey_information.KeyCharacter);
+                result = NativeMethods.RegisterHotKey(hwnd, hotkey_number, fsModifiers, (uint)hotkey_information.KeyCharacter);
             }
 
             return result;

@@ -366,8 +366,6 @@ namespace RenneMex.Source
         /// </summary>
         private void RenewalHotKeyListBox()
         {
-            ListBoxHotKey.Items.Clear();
-
             if (ApplicationData.Setting.HotKeyInformation.Count != 0)
             {
                 int backup_hot_key_index = -1;
@@ -391,6 +389,10 @@ namespace RenneMex.Source
                 {
                     ListBoxHotKey.SelectedIndex = backup_hot_key_index;
                 }
+            }
+            else
+            {
+                ListBoxHotKey.Items.Clear();
             }
         }
 

@@ -555,7 +555,7 @@ namespace RenneMex.Source
                         // 指定ウィンドウのみ
 
                         // SpecifiedWindow
-                        this.SpecifiedWindow = !Processing.GetBoolXml(xmlNode, "DWSP", this.SpecifiedWindow);//DisableWindowSpecifition
+                        this.SpecifiedWindow = !Processing.GetBoolXml(xmlNode, "DWSP", !this.SpecifiedWindow);//DisableWindowSpecifition
 
 
                         #region 指定ウィンドウの処理情報

@@ -220,6 +220,7 @@ namespace RenneMex.Source
             catch
             {
                 AppControl.FlatMessageBoxWindow.Show(ApplicationData.Language.Confirm, ApplicationData.Language.ErrorOccurred, AppControl.FlatMessageBoxButton.OK, Window.GetWindow(this));
+                SwitchButtonRunAtWindowsStartup.IsValidStateDoNotEvent = !SwitchButtonRunAtWindowsStartup.IsValidState;
             }
         }
 

@@ -889,10 +889,15 @@ namespace RenneMex.Source
                             top_most_window_handle = (int)HwndInsertAfter.HWND_TOPMOST;
                             window_change = true;
                         }
+                        else
+                        {
+                            flags |= (int)SWP.SWP_NOZORDER;
+                        }
                         break;
                     case Forefront.Forefront:
                         // 最前面のウィンドウにする
                         NativeMethods.SetForegroundWindow(hwnd);
+                        flags |= (int)SWP.SWP_NOZORDER;
                         break;
                     default:
                         // ウィンドウの順序を変更しない (SWP_NOZORDER)
